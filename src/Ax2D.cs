@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class Ax2D : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+    /// <summary>
+    /// Reflects the whole velocity on a bullet hit, so the axe flies straight back along its path.
+    /// </summary>
+    void OnTriggerEnter2D(Collider2D collision)
+    {
+        if(collision.gameObject.CompareTag("bullet"))
+        {
+            GetComponent<Rigidbody2D>().velocity =-GetComponent<Rigidbody2D>().velocity;
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// obMove is pinned to tagetMove every frame, so its own physics movement is overwritten.
+/// </summary>
+public class Bapbenh : MonoBehaviour
+{
+    public Transform tagetMove;
+    public GameObject obMove;
+    public GameObject obRotay;
+    public Transform tagetRotay;
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        obMove.transform.position = tagetMove.transform.position;
+    }
+}

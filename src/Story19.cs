@@ -1,0 +1,720 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Cutscene driven by the integer check: Update polls positions and advances check at odd-or-even
+/// thresholds, then DelayStart or DelayPlay runs the timed block for the new value. Each block only
+/// runs when check matches exactly, so every step must set the value the next Update test expects.
+/// </summary>
+public class Story19 : MonoBehaviour
+{
+    /// <summary>
+    /// Last Awake wins; with two instances in a scene only the later one is reachable here.
+    /// </summary>
+    public static Story19 instance;
+    /// <summary>
+    /// Values 1, 3, 5, 6, 8, 10, 12-17, 19, 20, 22-29, 32-34, 36 and 37 are waited on by Update;
+    /// the rest are set only inside the coroutines. Skipping a number stalls the scene.
+    /// </summary>
+    public int check;
+    public Playerlv3 girl;
+    public Transform tagetStop;
+    public Transform tagetStopClib;
+    public Transform girlStop;
+    public Transform tagetIK;
+    /// <summary>
+    /// Needs at least nine entries; indices 0 to 8 are used directly and a shorter list throws when
+    /// that step is reached.
+    /// </summary>
+    public List<Playerlv3> boy = new List<Playerlv3>();
+    public GameObject gach;
+    public GameObject xaDon;
+    public GameObject xaDonDai;
+    public GameObject xaDu;
+    public GameObject xaCamDai;
+    public GameObject bapBenh;
+    public GameObject rock;
+    public GameObject byke;
+    public GameObject car;
+    public GameObject cau;
+    public GameObject cauCam;
+    public GameObject love;
+    public GameObject sound;
+
+    private void Awake()
+    {
+        instance = this;
+    }
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        StartCoroutine(DelayStart());
+    }
+
+    /// <summary>
+    /// Re-entered for every stage; each if block tests check after earlier blocks may have changed
+    /// it, so a block that sets check to a value handled further down would also run in the same
+    /// call.
+    /// </summary>
+    public IEnumerator DelayStart()
+    {
+        // The short wait lets other objects finish Start before IsGirl and the animator calls.
+        if(check == 0)
+        {
+            yield return new WaitForSeconds(0.1f);
+            girl.IsGirl(true);
+            girl.amin.Play("idie hello19");
+            // Every suitor starts hidden with its collider off; each is shown only when its turn
+            // comes.
+            for(int i = 0; i < boy.Count; i++)
+            {
+                boy[i].amin.gameObject.SetActive(false);
+                boy[i].GetComponent<CapsuleCollider2D>().enabled = false;
+            }
+
+            boy[0].Turning(90);
+            boy[0].amin.gameObject.SetActive(true);
+            boy[0].amin.Play("walking19");
+            // From here Update waits for boy 0 to pass tagetStop.
+            check = 1;
+            
+        }    
+        if(check == 2)
+        {
+            boy[0].amin.SetFloat("Blend", 1);
+            boy[0].amin.SetTrigger("idie");
+            boy[0].CreateIcon();
+            girl.CreateIcon();
+            // Icons are created one frame-batch before use, so Loadicon runs only after the 0.1 s
+            // wait.
+            yield return new WaitForSeconds(0.1f);
+            boy[0].icon.GetComponent<Icon>().Loadicon("love");
+            yield return new WaitForSeconds(1.5f);
+            girl.icon.GetComponent<Icon>().Loadicon("love");
+            yield return new WaitForSeconds(1f);
+            boy[0].icon.GetComponent<Icon>().Loadicon("love1");
+            yield return new WaitForSeconds(0.3f);
+            boy[0].icon.GetComponent<Icon>().Loadicon("love1");
+            yield return new WaitForSeconds(0.3f);
+            boy[0].icon.GetComponent<Icon>().Loadicon("love1");
+            yield return new WaitForSeconds(0.3f);
+            yield return new WaitForSeconds(0.5f);
+            boy[0].icon.GetComponent<Icon>().Loadicon("0");
+            
+            boy[0].amin.SetFloat("Blend", 0);
+            boy[0].amin.SetTrigger("run");
+            // Setting 3 before the run trigger has taken effect is harmless because Update only
+            // compares positions.
+            check = 3;
+
+
+        }    
+        if(check == 4)
+        {
+            boy[0].amin.SetInteger("check", 2);
+            yield return new WaitForSeconds(0.8f);
+            // The brick gets physics only now, so it stays put until this moment; calling this
+            // block twice would add a second Rigidbody2D and GetComponent would return the first.
+            gach.AddComponent<Rigidbody2D>();
+            gach.GetComponent<Rigidbody2D>().angularVelocity = 200;
+            boy[0].amin.SetInteger("check", 3);
+            yield return new WaitForSeconds(0.25f);
+            boy[0].OnDieFocore3D(new Vector3(0, 0));
+            boy[1].amin.gameObject.SetActive(true);
+            boy[1].Turning(90);
+            boy[1].amin.Play("Run 19");
+            xaDon.SetActive(true);
+            // Check 5 makes Update keep xaDon in boy 1's left hand until the throw at check 7.
+            check = 5;
+        }
+        // Reached from Update without setting a new value; Update's check 6 test then waits for
+        // boy 1.
+        if(check == 6)
+        {
+            SoundManager.instance.hitFight.Play();
+            boy[0].Ondie();
+            boy[0].ShowDP3D();
+        }    
+        if(check == 7)
+        {
+            boy[1].amin.SetInteger("check", 4);
+            yield return new WaitForSeconds(0.4f);
+            xaDu.SetActive(true);
+            xaDu.GetComponent<Rigidbody2D>().velocity = new Vector2(10, 5);
+            // The IK hands are pinned to the pole's first child so the body follows the vaulting
+            // pole.
+            boy[1].amin.gameObject.AddComponent<EnamyIK>();
+            boy[1].amin.gameObject.GetComponent<EnamyIK>().rightHand = xaDu.transform.GetChild(0);
+            boy[1].amin.gameObject.GetComponent<EnamyIK>().leftHand = xaDu.transform.GetChild(0);
+            boy[1].amin.gameObject.GetComponent<EnamyIK>().handValue = 1;
+            xaDon.SetActive(false);
+            check = 8;
+        }
+        if(check == 9)
+        {
+            // IK is turned off before the death force so the ragdoll is not pulled back toward the
+            // pole.
+            boy[1].amin.gameObject.GetComponent<EnamyIK>().enabled = false;
+            boy[1].OnDieFocore3D(new Vector3(10, 0));
+            SoundManager.instance.hitFight.Play();
+            boy[1].Ondie();
+            boy[1].ShowDP3D();
+            boy[2].amin.gameObject.SetActive(true);
+            boy[2].Turning(90);
+            boy[2].amin.Play("Run 19");
+            xaCamDai.SetActive(true);
+            check = 10;
+        }    
+        if(check == 11)
+        {
+            boy[2].amin.SetInteger("check", 4);
+            yield return new WaitForSeconds(0.4f);
+            xaDonDai.SetActive(true);
+            xaDonDai.GetComponent<Rigidbody2D>().velocity = new Vector2(10, 8);
+            xaCamDai.SetActive(false);
+            boy[2].amin.gameObject.AddComponent<EnamyIK>();
+            boy[2].amin.gameObject.GetComponent<EnamyIK>().rightHand = xaDonDai.transform.GetChild(0);
+            boy[2].amin.gameObject.GetComponent<EnamyIK>().leftHand = xaDonDai.transform.GetChild(0);
+            boy[2].amin.gameObject.GetComponent<EnamyIK>().handValue = 1;
+            // 12 keeps the carry going without the landing test; after 1.5 s, 13 enables it so the
+            // start of the vault does not count as a landing.
+            check = 12;
+            yield return new WaitForSeconds(1.5f);
+            check = 13;
+        }
+        if(check == 14)
+        {
+            boy[2].amin.gameObject.GetComponent<EnamyIK>().enabled = false;
+            boy[2].OnDieFocore3D(new Vector3(0, -5));
+            SoundManager.instance.hitFight.Play();
+            boy[2].Ondie();
+            boy[2].ShowDP3D();
+            boy[3].amin.gameObject.SetActive(true);
+            boy[3].Turning(90);
+            boy[3].amin.Play("Run 19");
+        }    
+        // Two GetChild(1) calls are intended: after the first SetParent(null) the former child 2
+        // slides to index 1.
+        if(check == 16)
+        {
+            xaDu.transform.GetChild(1).gameObject.SetActive(true);
+            xaDu.transform.GetChild(2).gameObject.SetActive(true);
+            xaDu.transform.GetChild(1).SetParent(null);
+            xaDu.transform.GetChild(1).SetParent(null);
+            // Hiding xaDu only after detaching keeps the two released pieces visible.
+            xaDu.SetActive(false);
+            yield return new WaitForSeconds(0.1f);
+            boy[3].OnDieFocore3D(new Vector3(0, 0));
+        }    
+        if(check == 17)
+        {
+            SoundManager.instance.hitFight.Play();
+            boy[3].Ondie();
+            boy[3].ShowDP3D();
+            boy[4].amin.gameObject.SetActive(true);
+            boy[4].Turning(90);
+            boy[4].amin.Play("Run 19");
+            bapBenh.SetActive(true);
+        }    
+        // boy 4 turns back briefly while the seesaw is dropped at tagetStop, then faces forward
+        // again with check 19.
+        if(check == 18)
+        {
+            boy[4].Turning(-90);
+            bapBenh.transform.position = tagetStop.position;
+            yield return new WaitForSeconds(2f);
+            boy[4].Turning(90);
+            check = 19;
+        }    
+        if(check == 20)
+        {
+            boy[4].amin.SetTrigger("idie");
+            // Small lift so the idle pose does not sink into the ground.
+            boy[4].transform.Translate(0, 0.1f, 0);
+            yield return new WaitForSeconds(1f);
+            boy[4].CreateIcon();
+            yield return new WaitForSeconds(0.1f);
+            boy[4].icon.GetComponent<Icon>().Loadicon("love");
+            yield return new WaitForSeconds(1f);
+            boy[4].amin.SetInteger("check", 5);
+            // Also re-triggers boy 2's state 4 while boy 4 throws.
+            boy[2].amin.SetInteger("check", 4);
+            yield return new WaitForSeconds(0.6f);
+            check = 21;
+            // Rock gets a body here with mass 3; later steps reuse this same Rigidbody2D and
+            // assume it exists.
+            rock.AddComponent<Rigidbody2D>();
+            rock.GetComponent<Rigidbody2D>().mass = 3;
+            rock.GetComponent<Rigidbody2D>().velocity = new Vector2(1.5f, 10);
+            rock.GetComponent<Rigidbody2D>().angularVelocity = 400;
+            yield return new WaitForSeconds(2f);
+            SoundManager.instance.metaHit.Play();
+            boy[4].icon.GetComponent<Icon>().Loadicon("0");
+            boy[4].amin.SetInteger("check", 6);
+            // Check 22 moves boy 4 by script at 7 and 18 units per second until he passes the
+            // girl.
+            check = 22;
+            
+        }    
+        if(check == 23)
+        {
+            // 2-unit shove forward before he falls.
+            boy[4].transform.Translate(2, 0, 0);
+            boy[4].OnDieFocore3D(new Vector3(0,0));
+            rock.GetComponent<Rigidbody2D>().velocity = new Vector2(-2.5f, 0f);
+        }    
+        if(check == 24)
+        {
+            SoundManager.instance.hitFight.Play();
+            boy[4].Ondie();
+            boy[4].ShowDP3D();
+            byke.SetActive(true);
+            boy[5].amin.gameObject.SetActive(true);
+            boy[5].amin.Play("sitingDriving 19");
+            // The rider model is turned -90 on Y to sit sideways on the bike instead of using
+            // Turning.
+            boy[5].amin.gameObject.transform.Rotate(0,-90,0);
+            boy[5].GetComponent<CapsuleCollider2D>().enabled = false;
+            // Kinematic with no collider so the rider rides with the bike parent instead of
+            // colliding with it.
+            boy[5].GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+            boy[5].transform.SetParent(byke.transform.GetChild(0));
+            // The first assignment is immediately replaced by the seat offset below.
+            boy[5].transform.localPosition = Vector2.zero;
+            boy[5].transform.localPosition = new Vector3(-0.112f, 0.223f, -0.19f);
+            boy[5].transform.localEulerAngles = new Vector3(0,0,-5);
+            // Both wheels and the frame are given the same 20 units per second so the joints start
+            // without a jolt.
+            byke.transform.GetChild(0).GetChild(0).GetComponent<Rigidbody2D>().velocity = new Vector2(20, 0);
+            byke.transform.GetChild(0).GetChild(1).GetComponent<Rigidbody2D>().velocity = new Vector2(20, 0);
+            byke.transform.GetChild(0).gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(20, 0);
+
+        }    
+        if(check == 25)
+        {
+            // Releasing the wheel joints lets the frame and wheels fly apart on the crash.
+            byke.transform.GetChild(0).GetChild(0).GetComponent<WheelJoint2D>().enabled = false;
+            byke.transform.GetChild(0).GetChild(1).GetComponent<WheelJoint2D>().enabled = false;
+            SoundManager.instance.bikeCrash.Play();
+            // Unparented before the force so the rider is thrown independently of the bike.
+            boy[5].transform.SetParent(null);
+            boy[5].OnDieFocore3D(new Vector3(15, 0, 0));
+        }    
+        if(check == 26)
+        {
+            SoundManager.instance.hitFight.Play();
+            boy[5].Ondie();
+            boy[5].ShowDP3D();
+            car.SetActive(true);
+            boy[6].amin.gameObject.SetActive(true);
+            boy[6].Turning(90);
+            boy[6].amin.Play("sitingDriving 19");
+            boy[6].GetComponent<CapsuleCollider2D>().enabled = false;
+            boy[6].GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+            boy[6].transform.SetParent(car.transform.GetChild(0));
+            boy[6].transform.localPosition = Vector2.zero;
+            boy[6].transform.Translate(-0.3f, 0, 0);
+            car.transform.GetChild(0).GetComponent<Rigidbody2D>().velocity = new Vector2(30, 0);
+        }    
+        // The car's first two children are hidden and the third, a set of four parts, is shown and
+        // given 15 units per second, then detached so it survives car.SetActive(false).
+        if(check == 28)
+        {
+            boy[6].transform.SetParent(null);
+            boy[6].Ondie();
+            boy[6].ShowDP3D();
+            boy[6].OnDieFocore3D(new Vector3(15, 0, 0));
+            car.transform.GetChild(0).GetChild(2).gameObject.SetActive(true);
+            car.transform.GetChild(0).GetChild(0).gameObject.SetActive(false);
+            car.transform.GetChild(0).GetChild(1).gameObject.SetActive(false);
+            car.transform.GetChild(0).GetChild(2).GetChild(0).GetComponent<Rigidbody2D>().velocity = new Vector2(15, 0); 
+            car.transform.GetChild(0).GetChild(2).GetChild(1).GetComponent<Rigidbody2D>().velocity = new Vector2(15, 0); 
+            car.transform.GetChild(0).GetChild(2).GetChild(2).GetComponent<Rigidbody2D>().velocity = new Vector2(15, 0); 
+            car.transform.GetChild(0).GetChild(2).GetChild(3).GetComponent<Rigidbody2D>().velocity = new Vector2(15, 0); 
+            car.transform.GetChild(0).GetChild(2).transform.SetParent(null);
+            car.SetActive(false);
+            boy[7].amin.gameObject.SetActive(true);
+            boy[7].Turning(90);
+            boy[7].amin.Play("Run 19");
+            cauCam.SetActive(true);
+            // The wait lets CreateIcon finish before Loadicon.
+            boy[7].CreateIcon();
+            yield return new WaitForSeconds(0.1f);
+            boy[7].icon.GetComponent<Icon>().Loadicon("love");
+        }    
+        if(check == 29)
+        {
+            boy[7].amin.SetFloat("Blend", 2);
+            cau.SetActive(true);
+            cauCam.SetActive(false);
+        }    
+        if(check == 30)
+        {
+            boy[7].amin.SetFloat("Blend", 0);
+            girl.amin.SetFloat("Blend", 2);
+            boy[7].amin.Play("idie hello19");
+            yield return new WaitForSeconds(1f);
+            boy[7].icon.GetComponent<Icon>().Loadicon("love");
+            girl.icon.GetComponent<Icon>().Loadicon("love1");
+            yield return new WaitForSeconds(1.5f);
+            // Check 31 makes Update start moving tagetIK next to boy 7 so both IK hands meet
+            // there.
+            check = 31;
+            boy[7].amin.gameObject.AddComponent<EnamyIK>();
+            boy[7].amin.gameObject.GetComponent<EnamyIK>().handValue = 1;
+            boy[7].amin.gameObject.GetComponent<EnamyIK>().leftHand = tagetIK;
+            yield return new WaitForSeconds(0.2f);
+            love.SetActive(true);
+            girl.Turning(-90);
+            girl.transform.Translate(0, -0.03f, 0);
+            girl.amin.gameObject.AddComponent<EnamyIK>();
+            girl.amin.gameObject.GetComponent<EnamyIK>().handValue = 1;
+            girl.amin.gameObject.GetComponent<EnamyIK>().leftHand = tagetIK;
+            // The girl's z is copied to boy 7 so the two hands and tagetIK line up in depth.
+            boy[7].amin.transform.position = new Vector3(boy[7].amin.transform.position.x, boy[7].amin.transform.position.y, girl.amin.transform.position.z);
+            yield return new WaitForSeconds(1.5f);
+            boy[7].icon.GetComponent<Icon>().Loadicon("loveone");
+            girl.icon.GetComponent<Icon>().Loadicon("loveone");
+            yield return new WaitForSeconds(1.5f);
+            
+            boy[8].amin.gameObject.SetActive(true);
+            boy[8].Turning(90);
+            boy[8].amin.Play("Run 19");
+            
+            // Only now does Update watch for boy 8 reaching tagetStop.
+            check = 32;
+
+            
+        }    
+        if(check == 33)
+        {
+            boy[8].amin.SetInteger("check", 7);
+            yield return new WaitForSeconds(1f);
+            // Update waits for the rock to reach boy 7 before the hit at 35.
+            check = 34;
+            rock.GetComponent<Rigidbody2D>().velocity = new Vector2(6, 10);
+            rock.GetComponent<Rigidbody2D>().angularVelocity = 700;
+        }    
+        if(check == 35)
+        {
+            SoundManager.instance.hitFight.Play();
+            boy[7].amin.SetInteger("check", 8);
+            boy[7].Ondie();
+            rock.GetComponent<Rigidbody2D>().velocity = new Vector2(-4, 0);
+            yield return new WaitForSeconds(1.5f);
+            love.SetActive(false);
+            girl.icon.GetComponent<Icon>().Loadicon("buon");
+            girl.amin.gameObject.GetComponent<EnamyIK>().enabled = false;
+            boy[7].amin.gameObject.GetComponent<EnamyIK>().enabled = false;
+            girl.Turning(90);
+            girl.amin.SetFloat("Blend", 3);
+            yield return new WaitForSeconds(0.5f);
+            boy[8].CreateIcon();
+            yield return new WaitForSeconds(0.5f);
+            boy[8].icon.GetComponent<Icon>().Loadicon("love");
+            yield return new WaitForSeconds(1.5f);
+            // Completion is reported here; the later DelayPlay steps run only after Play is
+            // called.
+            Uimanager.instance.OnOnCompleteStartStory();
+            sound.SetActive(false);
+        }    
+
+    }    
+
+    /// <summary>
+    /// Meant for check 35 or 38; at any other value DelayPlay does nothing.
+    /// </summary>
+    public void Play()
+    {
+       
+        StartCoroutine(DelayPlay());
+    }
+    public IEnumerator DelayPlay()
+    {
+        if(check == 35)
+        {
+            // -11 looks like a reset value for the animator's check parameter; it is also used for
+            // the girl below.
+            boy[8].amin.SetInteger("check", -11);
+            yield return new WaitForSeconds(1f);
+            boy[8].amin.SetTrigger("run");
+            // The girl's "tucgian" icon is loaded after check changes, so Update can already be
+            // polling 36.
+            check = 36;
+            girl.icon.GetComponent<Icon>().Loadicon("tucgian");
+        }    
+        if(check == 38)
+        {
+            boy[8].amin.SetFloat("Blend", 0);
+            boy[8].amin.Play("idie hello19");
+            girl.transform.Translate(0.2f, 0, 0);
+            yield return new WaitForSeconds(0.5f);
+            girl.Turning(180);
+            girl.amin.SetInteger("check", 9);
+            yield return new WaitForSeconds(0.3f);
+            girl.transform.Translate(0, 0.3f, 0);
+            SoundManager.instance.hitFight.Play();
+            boy[8].Ondie();
+            boy[8].ShowDP3D();
+            boy[8].OnDieFocore3D(new Vector3(0, 0, 0));
+            // Adds a second, targeted force after the zero one; the 9 is passed as given.
+            boy[8].OnDieFocore3DTaget(new Vector3(-150, 100, 0),9);
+            yield return new WaitForSeconds(1.5f);
+            girl.Turning(90);
+            girl.amin.SetInteger("check", -11);
+            girl.amin.SetFloat("Blend", 3);
+            girl.amin.Play("walking19");
+            girl.icon.GetComponent<Icon>().Loadicon("buon");
+        }    
+    }
+    // Update is called once per frame
+    void Update()
+    {
+        // Update only polls positions and sets check; each branch that starts DelayStart sets
+        // check first so the coroutine sees the new stage.
+        if(check == 1)
+        {
+            if(boy[0].amin.transform.position.x > tagetStop.position.x)
+            {
+                check = 2;
+                StartCoroutine(DelayStart());
+            }    
+        }    
+        if(check == 3)
+        {
+            if (boy[0].amin.transform.position.x > tagetStopClib.position.x - 0.5f)
+            {
+                check = 4;
+                StartCoroutine(DelayStart());
+            }
+        } 
+        if(check == 5)
+        {
+            if (boy[0].amin.transform.GetChild(1).transform.position.y < tagetStopClib.position.y)
+            {
+                check = 6;
+                StartCoroutine(DelayStart());
+            }
+        }    
+        // Runs in the same frame as the check 5 branch when that one just set 6, so two thresholds
+        // may be crossed in one frame.
+        if(check == 6)
+        {
+            if(boy[1].amin.transform.GetChild(1).transform.position.x > tagetStopClib.position.x - 7)
+            {
+                check = 7;
+                StartCoroutine(DelayStart());
+            }    
+        }    
+        // Keeps the prop in boy 1's hand for the whole run-up; after 7 the coroutine takes over.
+        if(check == 5 || check == 6 || check == 7)
+        {
+            xaDon.transform.position = boy[1].amin.GetBoneTransform(HumanBodyBones.LeftHand).position;
+        }    
+        if(check == 8)
+        {
+            xaDu.transform.position = new Vector3(xaDu.transform.position.x, xaDu.transform.position.y, boy[1].amin.transform.position.z);
+            // The z component is taken from the pole's y, not z.
+            boy[1].amin.transform.position = new Vector3(xaDu.transform.GetChild(0).position.x, xaDu.transform.GetChild(0).position.y - 2,
+                                                                xaDu.transform.GetChild(0).position.y);
+            if (boy[1].amin.transform.GetChild(1).transform.position.x > tagetStopClib.position.x)
+            {
+                check = 9;
+                StartCoroutine(DelayStart());
+            }
+        }    
+        if(check == 10 || check == 11)
+        {
+            xaCamDai.transform.position = boy[2].amin.GetBoneTransform(HumanBodyBones.LeftHand).position;
+        }   
+        if(check == 10)
+        {
+            if(boy[2].amin.transform.GetChild(1).transform.position.x > tagetStopClib.position.x - 11)
+            {
+                check = 11;
+                StartCoroutine(DelayStart());
+            }    
+        }    
+        if(check == 12 || check == 13)
+        {
+            xaDonDai.transform.position = new Vector3(xaDonDai.transform.position.x, xaDonDai.transform.position.y, boy[2].amin.transform.position.z);
+            // The z component is taken from the pole's y here as well.
+            boy[2].amin.transform.position = new Vector3(xaDonDai.transform.GetChild(0).position.x, xaDonDai.transform.GetChild(0).position.y - 2,
+                                                            xaDonDai.transform.GetChild(0).position.y);
+        }    
+        if(check == 13)
+        {
+            if(boy[2].amin.transform.GetChild(1).transform.position.y < tagetStopClib.position.y)
+            {
+                check = 14;
+                StartCoroutine(DelayStart());
+            }    
+        }   
+        if(check == 14)
+        {
+            if(boy[3].amin.transform.GetChild(1).transform.position.x > tagetStopClib.position.x - 2)
+            {
+                check = 15;
+                // Set directly without a coroutine; Update's check 15 branch then lifts boy 3 at
+                // 0.3 units per second.
+                boy[3].amin.SetFloat("Blend", 2);
+            }    
+        }    
+        if(check == 15)
+        {
+            boy[3].transform.Translate(0, 0.3f * Time.deltaTime, 0);
+            if(boy[3].amin.transform.GetChild(1).transform.position.x > tagetStopClib.position.x)
+            {
+                check = 16;
+                StartCoroutine(DelayStart());
+            }    
+        }    
+        if(check == 16)
+        {
+            if (boy[3].amin.transform.GetChild(1).transform.position.y < tagetStopClib.position.y)
+            {
+                check = 17;
+                StartCoroutine(DelayStart());
+            }
+        }    
+        if(check==17)
+        {
+            bapBenh.transform.position = boy[4].amin.GetBoneTransform(HumanBodyBones.LeftHand).position;
+
+            if (boy[4].amin.transform.GetChild(1).transform.position.x > tagetStop.position.x)
+            {
+                check = 18;
+                StartCoroutine(DelayStart());
+            }
+        }    
+        if(check == 19)
+        {
+            // The rock rides in boy 4's hand through 19 and 20 until the throw sets 21.
+            rock.transform.position = boy[4].amin.GetBoneTransform(HumanBodyBones.LeftHand).position;
+            if (boy[4].amin.transform.GetChild(1).transform.position.x > tagetStop.position.x - 1.9f)
+            {
+                check = 20;
+                StartCoroutine(DelayStart());
+            }
+        }    
+        if(check == 20)
+        {
+            rock.transform.position = boy[4].amin.GetBoneTransform(HumanBodyBones.LeftHand).position;
+        }    
+        if(check == 22)
+        {
+            boy[4].transform.Translate(7 * Time.deltaTime, 18 * Time.deltaTime, 0);
+            if (boy[4].amin.transform.GetChild(1).transform.position.x > girl.amin.transform.GetChild(1).transform.position.x)
+            {
+                check = 23;
+                StartCoroutine(DelayStart());
+            }
+        }    
+        if(check == 23)
+        {
+            if (boy[4].amin.transform.GetChild(1).transform.position.y < girl.amin.transform.GetChild(1).transform.position.y - 0.1f)
+            {
+                check = 24;
+                StartCoroutine(DelayStart());
+            }
+        }    
+        if(check == 24)
+        {
+            if (boy[5].amin.transform.GetChild(1).transform.position.x > tagetStopClib.position.x - 1)
+            {
+                check = 25;
+                StartCoroutine(DelayStart());
+            }
+        }    
+        if(check == 25)
+        {
+            if (boy[5].amin.transform.GetChild(1).transform.position.x > tagetStopClib.position.x)
+            {
+                check = 26;
+                StartCoroutine(DelayStart());
+            }
+        }    
+        if(check == 26)
+        {
+            // 20 units ahead of tagetStop so the crash sound starts before impact.
+            if (boy[6].amin.transform.GetChild(1).transform.position.x > tagetStop.position.x - 20)
+            {
+                check = 27;
+                SoundManager.instance.CarCrash.Play();
+            }
+        }    
+        if(check == 27)
+        {
+            if (boy[6].amin.transform.GetChild(1).transform.position.x > tagetStopClib.position.x - 1)
+            {
+                check = 28;
+                StartCoroutine(DelayStart());
+            }
+        }    
+        if(check == 28)
+        {
+            cauCam.transform.position = boy[7].amin.GetBoneTransform(HumanBodyBones.LeftHand).position;
+            if (boy[7].amin.transform.GetChild(1).transform.position.x > tagetStopClib.position.x - 5)
+            {
+                check = 29;
+                StartCoroutine(DelayStart());
+            }
+        }    
+        if(check == 29)
+        {
+            if (boy[7].amin.transform.position.y >= girlStop.position.y)
+            {
+                check = 30;
+                StartCoroutine(DelayStart());
+            }
+        }    
+        if(check == 31 || check == 32 || check == 33)
+        {
+            // Example: boy 7 at (3, 1, 0) puts tagetIK at (3.35, 2, 0), a point both IK hands
+            // reach for.
+            tagetIK.position = new Vector3(boy[7].amin.transform.position.x + 0.35f, boy[7].amin.transform.position.y + 1, boy[7].amin.transform.position.z);
+        }    
+        if(check == 32)
+        {
+            if (boy[8].amin.transform.GetChild(1).transform.position.x > tagetStop.position.x)
+            {
+                check = 33;
+                StartCoroutine(DelayStart());
+            }
+        }    
+        if(check == 33)
+        {
+            rock.transform.position = boy[8].amin.GetBoneTransform(HumanBodyBones.LeftHand).position;
+        }    
+        if(check == 34)
+        {
+            // 0.1 units of slack so the hit fires just before the rock overlaps boy 7.
+            if (rock.transform.position.x > boy[7].amin.transform.GetChild(1).transform.position.x - 0.1f)
+            {
+                check = 35;
+                StartCoroutine(DelayStart());
+            }
+        }    
+        if(check == 36)
+        {
+            if (boy[8].amin.transform.GetChild(1).transform.position.x > tagetStopClib.position.x - 4.5f)
+            {
+                check = 37;
+                // Blend 2 is the same climb blend used for boy 3 and boy 7; 37 then waits for
+                // girlStop height.
+                boy[8].amin.SetFloat("Blend", 2);
+            }
+        }    
+        if(check == 37)
+        {
+            if (boy[8].amin.transform.position.y >= girlStop.position.y)
+            {
+                check = 38;
+                StartCoroutine(DelayPlay());
+            }
+        }    
+
+    }
+}
