@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Facebook.Unity;
-using UnityEngine.Events;
 
 public class AdmodADS : MonoBehaviour
 {
@@ -140,4 +138,8 @@ public class AdmodADS : MonoBehaviour
     {
         PlayerPrefs.SetFloat("TIME_PLAYED", PlayerPrefs.GetFloat("TIME_PLAYED") + timePlay);
     }
+}
+
+public enum AdModStyle
+{
 }

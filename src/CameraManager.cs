@@ -55,10 +55,10 @@ public class CameraManager : MonoBehaviour {
        float heightPerWidthScreenRatio = (float)Screen.width / (float)Screen.height;
         if (heightPerWidthScreenRatio <= (1.5f))
         {
-            //Manager default
-            if(Managerlv.instance.AdModStyle == Mod.defaultMod)
+            //Story mode
+            if(Managerlv.instance.AdModStyle == Mod.story)
             {
-                // These default-mode levels keep their framing; the rest zoom out by 1.5.
+                // These story levels keep their framing; the rest zoom out by 1.5.
                 if(Managerlv.instance.ValueLevel == 26 || Managerlv.instance.ValueLevel == 20 || Managerlv.instance.ValueLevel == 19 || Managerlv.instance.ValueLevel == 4 || Managerlv.instance.ValueLevel == 5 || Managerlv.instance.ValueLevel == 16 || Managerlv.instance.ValueLevel == 18 || Managerlv.instance.ValueLevel == 21 || Managerlv.instance.ValueLevel == 23)
                 {
                     return;

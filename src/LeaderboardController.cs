@@ -53,14 +53,17 @@ public class LeaderboardController : MonoBehaviour
 
     public void showLeaderBoardsUI()
     {
+        Social.ShowLeaderboardUI();
     }
 
     public void SubmitStory(int level)
     {
+        Social.ReportScore(level, LEADERBOARD_STORY, success => Debug.Log("Story best combo reported: " + success));
     }
 
     public void SubmitDomino(int score)
     {
+        Social.ReportScore(score, LEADERBOARD_DOMINO, success => Debug.Log("Domino best combo reported: " + success));
     }
 
    

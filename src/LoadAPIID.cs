@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using UnityEngine.Networking;
 using Alledor.MiniJSONlordavio;
 
 public class LoadAPIID : MonoBehaviour

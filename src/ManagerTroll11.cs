@@ -1,4 +1,3 @@
-using Facebook.Unity;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
@@ -33,11 +32,11 @@ public class ManagerTroll11 : MonoBehaviour
         
     }
     /// <summary>
-    /// Starts the story at once only in DEV mode; other modes start it elsewhere.
+    /// Starts the story at once only in story mode; other modes start it elsewhere.
     /// </summary>
     void  DelayCall()
     {
-        if(Managerlv.instance.AdModStyle==TypeAdModStyle.DEV)
+        if(Managerlv.instance.AdModStyle==Mod.story)
         {
             Uimanager.instance.OnOnCompleteStartStory();
         }

@@ -15,8 +15,8 @@ public class ManagerTroll2 : MonoBehaviour
     }
     void DelayCall()
     {
-        // Gold mode starts the story by itself after 0.5 seconds.
-        if(Managerlv.instance.AdModStyle == AdmodStyle.Gold)
+        // Story mode starts the story by itself after 0.5 seconds.
+        if(Managerlv.instance.AdModStyle == Mod.story)
         {
             Uimanager.instance.OnOnCompleteStartStory();
         }

@@ -26,7 +26,7 @@ public class ManagerTroll9 : MonoBehaviour
     {
         // Read half a second after Start, so Managerlv.instance and Uimanager.instance must exist
         // by then.
-        if (Managerlv.instance.AdModStyle == AdMod.Story)
+        if (Managerlv.instance.AdModStyle == Mod.story)
         {
             Uimanager.instance.OnOnCompleteStartStory();
         }

@@ -360,3 +360,10 @@ public class Managerlv : MonoBehaviour
         }
     }
 }
+
+public enum Mod
+{
+    story,
+    domino,
+    troll
+}

@@ -1,9 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Spine.Unity;
-using DG.Tweening;
-using Spine;
 public class QuanDanhNhauCamGay : MonoBehaviour
 {
     public Transform taget;

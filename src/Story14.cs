@@ -27,13 +27,13 @@ public class Story14 : MonoBehaviour
         ax.transform.SetParent(hand.transform);
         ax.transform.localPosition = new Vector3(0,0,0);
         ax.transform.localEulerAngles = new Vector3(-17.716f,15.903f,-172.496f);
-        // The story is reported complete after 0.5 s only in GameAdControl mode; otherwise the
+        // The story is reported complete after 0.5 s only in story mode; otherwise the
         // call comes from elsewhere.
         Invoke("DelayCall", .5f);
     }
     void DelayCall()
     {
-        if (Managerlv.instance.AdModStyle == Managerlv.AdModType.GameAdControl)
+        if (Managerlv.instance.AdModStyle == Mod.story)
         {
            Uimanager.instance.OnOnCompleteStartStory();
         }

@@ -22,9 +22,9 @@ public class Story42 : MonoBehaviour
     }
     void DelayCall()
     {
-        // Only with AdModStyle.Google does the opening report completion; otherwise nothing here
+        // Only with Mod.story does the opening report completion; otherwise nothing here
         // calls it.
-        if (Managerlv.instance.AdModStyle == AdModStyle.Google)
+        if (Managerlv.instance.AdModStyle == Mod.story)
         {
             Uimanager.instance.OnOnCompleteStartStory();
         }

@@ -1,9 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Spine.Unity;
-using DG.Tweening;
-using Spine;
 public class Story46 : MonoBehaviour
 {
     public static Story46 instance;

@@ -87,7 +87,7 @@ public class Story52 : MonoBehaviour
                 // Removing the Rigidbody2D before OnDieFocore3D takes the loser out of the physics
                 // pull.
                 Destroy(playerLeft.GetComponent<Rigidbody2D>());
-                playerLeft.OnDieFocore3D();
+                playerLeft.OnDieFocore3D(new Vector3(0, 0, 0));
                 yield return new WaitForSeconds(1);
                 playerRight.OnWaking(true);
                 break;
@@ -96,7 +96,7 @@ public class Story52 : MonoBehaviour
                 playerRight.amin.SetFloat("Blend", 0);
                 yield return new WaitForSeconds(6.5f);
                 Destroy(playerRight.GetComponent<Rigidbody2D>());
-                playerRight.OnDieFocore3D();
+                playerRight.OnDieFocore3D(new Vector3(0, 0, 0));
                 yield return new WaitForSeconds(1);
                 playerLeft.OnWaking(false);
                 break;

@@ -799,7 +799,7 @@ public class UImanagerMain : MonoBehaviour
     public void ShowLeaderBoad()
     {
 
-        AdmodADS.instance.GetComponent<LeaderBroad>().ShowLeaderboardsUI();
+        AdmodADS.instance.GetComponent<LeaderboardController>().showLeaderBoardsUI();
     }
 
     void SetUnLockmodAndKey()

@@ -759,9 +759,13 @@ public class Uimanager : MonoBehaviour
 					PlayerPrefs.SetInt("MAX_COMBO" + this.keyMod, Uimanager.combo);
 					PlayerPrefs.Save();
 					this.txtMaxCombo.text = "New Best combo: " + PlayerPrefs.GetInt("MAX_COMBO" + this.keyMod).ToString();
-					if (AdmodADS.instance)
+					if (AdmodADS.instance && Managerlv.instance.AdModStyle == Mod.story)
 					{
-						AdmodADS.instance.GetComponent<LeaderBroad>().AddScoreToLeaderboard();
+						AdmodADS.instance.GetComponent<LeaderboardController>().SubmitStory(Uimanager.combo);
+					}
+					else if (AdmodADS.instance && Managerlv.instance.AdModStyle == Mod.domino)
+					{
+						AdmodADS.instance.GetComponent<LeaderboardController>().SubmitDomino(Uimanager.combo);
 					}
 					for (i = 1; i <= 2; i++)
 					{

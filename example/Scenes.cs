@@ -1,0 +1,206 @@
+// The host's part of Unity: builds each scene's objects when SceneManager raises sceneLoaded, as a
+// Unity scene file would hold them: the scripts, the fields the inspector fills, and the children
+// that the scripts reach. There is no art: every object is a blank placeholder that carries the
+// plain engine components the scripts look up (renderers, bodies, colliders, animator, UI).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using CompleteProject;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class Scenes
+{
+    /// <summary>The linkId that the main menu's LoadAPIID reads its remote settings from.</summary>
+    public static string settingsUrl;
+
+    static readonly Type[] blankParts =
+    {
+        typeof(Animator), typeof(Rigidbody2D), typeof(Rigidbody), typeof(CapsuleCollider2D), typeof(BoxCollider2D),
+        typeof(CircleCollider2D), typeof(PolygonCollider2D), typeof(CapsuleCollider), typeof(BoxCollider), typeof(SphereCollider),
+        typeof(HingeJoint2D), typeof(DistanceJoint2D), typeof(WheelJoint2D), typeof(CharacterJoint), typeof(SpriteRenderer),
+        typeof(SkinnedMeshRenderer), typeof(MeshRenderer), typeof(LineRenderer), typeof(AudioSource), typeof(AreaEffector2D),
+        typeof(Text), typeof(Image), typeof(Button),
+    };
+
+    // Scripts that a field's object carries, by "Script.field" (the scene's own set-up).
+    static readonly Dictionary<string, Type[]> parts = new Dictionary<string, Type[]>
+    {
+        ["Story14.player"] = new[] { typeof(Playerlv3) },
+        ["Story14.playerGun"] = new[] { typeof(Enamy), typeof(GetGun) },
+        ["Story14.ax2D"] = new[] { typeof(Ax2D) },
+        ["GetGun.bullet"] = new[] { typeof(Bullet) },
+        ["Uimanager.sound"] = new[] { typeof(SoundManager) },
+        ["Uimanager.dieth"] = new[] { typeof(Dieth) },
+    };
+
+    // Fields that hold prefabs (assets outside the scene that the scripts Instantiate).
+    static readonly HashSet<string> prefabs = new HashSet<string>
+    {
+        "Story14.ax2D", "GetGun.bullet", "GetGun.gun2D", "Enamy.blood", "Uimanager.sound", "Uimanager.dieth", "Uimanager.keyMove",
+        "TimeDelayGetKey.keyPaticall",
+    };
+
+    // The characters that the player can pick, by the field of the level script that holds them.
+    static readonly HashSet<string> characters = new HashSet<string> { "Story14.player", "Story14.playerGun" };
+
+    // Objects that the scene holds inactive until a script shows them.
+    static readonly HashSet<string> hidden = new HashSet<string>
+    {
+        "Uimanager.panelResult", "Uimanager.playBtn", "Uimanager.skipBtn", "Uimanager.notSeleted", "Uimanager.mainmenuPanel",
+        "Uimanager.shop", "Uimanager.howPlay", "Uimanager.bntFall", "Uimanager.bntWin", "Uimanager.bntFallReplay",
+        "Uimanager.showStoryInfo", "Enamy.blood", "UImanagerMain.showNotInoughMoney", "UImanagerMain.panelLis",
+        "UImanagerMain.panelMenuStory", "UImanagerMain.coinsAdd", "UImanagerMain.shop",
+    };
+
+    // Fields that the scene leaves empty: the scripts fill them at run time.
+    static readonly HashSet<string> empty = new HashSet<string>
+    {
+        "Playerlv3.choseUi", "Playerlv3.icon", "Enamy.choseUi", "Uimanager.chosedObject", "Uimanager.dieObject",
+        "Uimanager.shopSet", "UImanagerMain.ratingPanel",
+    };
+
+    // Tags that the scene gives objects, by field.
+    static readonly Dictionary<string, string> tags = new Dictionary<string, string>
+    {
+        ["Story14.player"] = "Player", ["GetGun.bullet"] = "bullet",
+    };
+
+    static readonly Dictionary<string, string> names = new Dictionary<string, string> { ["Uimanager.howPlay"] = "HowPlay" };
+
+    public static void Register() => SceneManager.sceneLoaded += (scene, mode) => Build(Application.loadedLevelName);
+
+    static void Build(string scene)
+    {
+        if (scene == "Main") BuildMain();
+        else BuildLevel(scene);
+    }
+
+    /// <summary>A blank placeholder: the plain engine parts, and children to the given depth.</summary>
+    public static GameObject Blank(string name, int depth = 1, Transform parent = null)
+    {
+        var g = new GameObject(name, new[] { typeof(RectTransform) }.Concat(blankParts).ToArray());
+        if (parent != null) g.transform.SetParent(parent);
+        for (int i = 0; depth > 0 && i < 4; i++) Blank(name + i, depth - 1, g.transform);
+        return g;
+    }
+
+    static T Script<T>(string name, Transform parent = null, int depth = 1) where T : MonoBehaviour
+    {
+        var g = Blank(name, depth, parent);
+        var script = g.AddComponent<T>();
+        Fill(script, 2);
+        return script;
+    }
+
+    /// <summary>Fills the script's empty public fields as the inspector would.</summary>
+    static void Fill(MonoBehaviour script, int depth)
+    {
+        var type = script.GetType();
+        foreach (var f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            string key = f.DeclaringType.Name + "." + f.Name;
+            var value = f.GetValue(script);
+            var list = value as IList;
+            if (empty.Contains(key) || value is UnityEngine.Object o && o || value != null && (list == null || list.Count > 0))
+                continue;
+            var fieldType = f.FieldType;
+            if (fieldType == typeof(GameObject) || fieldType == typeof(Transform) || typeof(Component).IsAssignableFrom(fieldType))
+                f.SetValue(script, Make(key, fieldType, script.transform, depth));
+            else if (fieldType == typeof(Material)) f.SetValue(script, new Material());
+            else if (fieldType.IsGenericType && fieldType.GetGenericArguments()[0] is Type item && (item == typeof(GameObject) || typeof(Component).IsAssignableFrom(item)))
+                for (int i = 0; i < 3; i++) list.Add(Make(key + i, item, script.transform, depth));
+        }
+    }
+
+    static object Make(string key, Type type, Transform parent, int depth)
+    {
+        bool prefab = prefabs.Contains(key);
+        string name = names.TryGetValue(key, out var n) ? n : char.ToUpper(key.Split('.')[1][0]) + key.Split('.')[1].Substring(1);
+        var g = prefab ? FrameLoop.Prefab(name, new[] { typeof(RectTransform) }.Concat(blankParts).ToArray())
+            : Blank(name, depth > 1 ? 2 : 1, characters.Contains(key) ? null : parent);
+        for (int i = 0; prefab && i < 4; i++) Blank(name + i, 1, g.transform);
+        foreach (var part in parts.TryGetValue(key, out var p) ? p : Type.EmptyTypes)
+            Fill((MonoBehaviour)Add(g, part), depth - 1);
+        var component = type == typeof(GameObject) || type == typeof(Transform) ? null
+            : g.GetComponentsInChildren<Component>().FirstOrDefault(c => c.gameObject == g && type.IsInstanceOfType(c));
+        if (component == null && typeof(Component).IsAssignableFrom(type))
+        {
+            component = Add(g, type);
+            if (component is MonoBehaviour script) Fill(script, depth - 1);
+        }
+        if (hidden.Contains(key)) g.SetActive(false);
+        if (tags.TryGetValue(key, out var tag)) g.tag = tag;
+        return type == typeof(GameObject) ? g : type == typeof(Transform) ? g.transform : (object)component;
+    }
+
+    static Component Add(GameObject g, Type type) =>
+        (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(g, null);
+
+    static void BuildMain()
+    {
+        var kept = Blank("AdmodADS");
+        kept.AddComponent<AdmodADS>();
+        kept.AddComponent<LoadAPIID>().linkId = settingsUrl;
+        kept.AddComponent<LeaderboardController>();
+        kept.AddComponent<UnityAds>();
+        var purchaser = Blank("Purchaser", 3).AddComponent<Purchaser>();
+        purchaser.coinsText = purchaser.transform.GetChild(0).GetComponent<Text>();
+        purchaser.transform.GetChild(0).gameObject.SetActive(false);
+        Script<SoundManager>("Sound");
+        Script<MainMenuShare>("MainMenuShare");
+        var canvas = Blank("Canvas");
+        var menu = canvas.AddComponent<UImanagerMain>();
+        menu.panelLislevel = LevelList("ListDomino", canvas.transform);
+        menu.panelLislevelStory = LevelList("ListStory", canvas.transform);
+        Fill(menu, 2);
+        Script<TimeDelayGetKey>("TimeDelayGetKey", canvas.transform);
+    }
+
+    static GameObject LevelList(string name, Transform parent)
+    {
+        var scroll = Blank(name + "Scroll", 0, parent);
+        scroll.SetActive(false);
+        var list = Blank(name, 0, scroll.transform);
+        for (int i = 0; i < 30; i++) Blank("Level" + (i + 1), 2, list.transform);
+        return list;
+    }
+
+    static void BuildLevel(string scene)
+    {
+        Script<Managerlv>("Managerlv");
+        var camera = Blank("CameraManager");
+        camera.transform.GetChild(0).gameObject.AddComponent<Camera>();
+        camera.transform.GetChild(0).gameObject.tag = "MainCamera";
+        camera.AddComponent<CameraManager>();
+        var ui = Blank("Uimanager");
+        ui.AddComponent<Canvas>();
+        Fill(ui.AddComponent<Uimanager>(), 2);
+        var level = (MonoBehaviour)Add(Blank("Level"), LevelScript(scene));
+        Fill(level, 3);
+        foreach (var f in level.GetType().GetFields().Where(f => characters.Contains(level.GetType().Name + "." + f.Name)))
+            Marker(f.GetValue(level) is GameObject g ? g.transform : ((Component)f.GetValue(level)).transform);
+    }
+
+    /// <summary>The pick marker that follows a character.</summary>
+    static void Marker(Transform target)
+    {
+        var marker = Blank("Choose " + target.name, 3);
+        marker.AddComponent<ChooseEnamy>().taget = target;
+    }
+
+    /// <summary>The level's own script, as Managerlv.OnPlay reaches it for the scene's name.</summary>
+    public static Type LevelScript(string scene)
+    {
+        int n = int.Parse(new string(scene.Where(char.IsDigit).ToArray()));
+        if (scene.StartsWith("TrollLv")) return Type.GetType("ManagerTroll" + n + ", Game");
+        if (scene.StartsWith("Level")) return typeof(DominoLevelManager);
+        var troll = new Dictionary<int, int> { [20] = 8, [21] = 2, [22] = 11, [23] = 1, [24] = 8, [25] = 9, [26] = 3, [27] = 4, [28] = 5,
+            [29] = 6, [30] = 10, [32] = 8, [34] = 4, [35] = 4, [40] = 6, [41] = 6 };
+        if (troll.TryGetValue(n, out var t)) return Type.GetType("ManagerTroll" + t + ", Game");
+        return Type.GetType("Story" + (n == 33 ? 14 : n >= 52 && n <= 55 ? 52 : n) + ", Game");
+    }
+}
