@@ -41,9 +41,9 @@ public class AdmodADS : MonoBehaviour
 
     public void CheckADS()
     {
-        // A missing key is stored as 1, so a fresh install starts ad-free.
+        // A missing key is stored as 0: ads are removed only after a purchase or restore.
         if(!PlayerPrefs.HasKey("REMOVEADS"))
-        { PlayerPrefs.SetInt("REMOVEADS", 1); PlayerPrefs.Save(); }
+        { PlayerPrefs.SetInt("REMOVEADS", 0); PlayerPrefs.Save(); }
         isRemoveADS = PlayerPrefs.GetInt("REMOVEADS") == 1 ? true : false;
 
         if (isRemoveADS)

@@ -36,6 +36,7 @@ public class LoadAPIID : MonoBehaviour
         {
             isChangeLv = true;
         }
+        StartCoroutine(GetDataInternet());
 
     }
     /// <summary>
@@ -105,6 +106,8 @@ public class LoadAPIID : MonoBehaviour
 
     public void BackHome()
     {
+        // Runs once the main menu has loaded and UImanagerMain.instance is set again.
+        Invoke("BackHomeDelay", 0.5f);
     }
   
     void BackHomeDelay()

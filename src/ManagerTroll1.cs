@@ -18,6 +18,7 @@ public class ManagerTroll1 : MonoBehaviour
     void Awake()
     {
         instance = this;
+        isPlay = false;
     }
     /// <summary>
     /// Starts raising the gun before the delayed scene begins.

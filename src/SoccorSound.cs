@@ -16,6 +16,7 @@ public class SoccorSound : MonoBehaviour
             {
                 if (SoundManager.instance)
                 {
+                    SoundManager.instance.OnHitSoccor(Vector2.Distance(GetComponent<Rigidbody2D>().velocity, Vector2.zero));
                 }
             }
         }

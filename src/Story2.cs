@@ -95,11 +95,10 @@ public class Story2 : MonoBehaviour {
         }
     }
     IEnumerator DelayIK() {
-        // Adds the IK component at runtime. The second rightHand assignment replaces the first, so
-        // child 2 of the gun is the target left in place.
+        // Adds the IK component at runtime: the right hand holds gun child 1, the left hand child 2.
         playerBoy.GetComponent<Playerlv3>().amin.gameObject.AddComponent<EnamyIK>();
         playerBoy.GetComponent<Playerlv3>().amin.gameObject.GetComponent<EnamyIK>().rightHand=gun.transform.GetChild(1);
-        playerBoy.GetComponent<Playerlv3>().amin.gameObject.GetComponent<EnamyIK>().rightHand=gun.transform.GetChild(2);
+        playerBoy.GetComponent<Playerlv3>().amin.gameObject.GetComponent<EnamyIK>().leftHand=gun.transform.GetChild(2);
         playerBoy.GetComponent<Playerlv3>().amin.gameObject.GetComponent<EnamyIK>().handValue=1;
         // Child 0 of the gun is the projectile: its collider turns on and it gets a GunVacVai that
         // steers it toward the girl at 10 units per second.

@@ -143,6 +143,7 @@ public class Story39 : MonoBehaviour
             // Restores the body removed at check 0 so enamy4 falls once the rope pin is hidden.
             enamy4.AddComponent<Rigidbody2D>();
             chotCau.SetActive(false);
+            check = 12;
             yield return new WaitForSeconds(1.5f);
             boyMain.amin.SetInteger("check",0);
             boyMain.Turning(-90);
@@ -276,7 +277,7 @@ public class Story39 : MonoBehaviour
             swordPlayer.transform.position = boyMain.amin.GetBoneTransform(HumanBodyBones.RightHand).position;
             swordPlayer.transform.localEulerAngles = boyMain.amin.GetBoneTransform(HumanBodyBones.RightHand).localEulerAngles;
         }    
-        // Nothing in this class sets check to 12; when it is 12, the sword flies at 20 units per
+        // DelayPlay sets check to 12 once the pin is hidden; the sword then flies at 20 units per
         // second and switches to 13 within 0.8 units in x.
         if(check == 12)
         {

@@ -161,7 +161,7 @@ public class Story44 : MonoBehaviour
             // in real time.
             Time.timeScale = 1;
             yield return new WaitForSeconds(.16f);
-            CameraManager.instance.Vibrate();
+            CameraManager.instance.StartCoroutine(CameraManager.instance.Vibrate());
             SoundManager.instance.hitFight.Play();
             enamy2.GetComponent<CapsuleCollider2D>().enabled = false;
             // boyMain's collider is off from here on. Stage 11 switches it off again before the

@@ -76,7 +76,7 @@ public class UImanagerMain : MonoBehaviour
             PlayerPrefs.SetInt("NEWSTR", 1);
             PlayerPrefs.SetInt("NEWDOMINO", 1);
             PlayerPrefs.SetInt("NEWTROLL", 1);
-            PlayerPrefs.SetInt("COIN", 888888888);
+            PlayerPrefs.SetInt("COIN", 0);
             PlayerPrefs.SetInt("LOADMAIN", 0);
             PlayerPrefs.SetInt("YEAR", System.DateTime.Now.Year);
             PlayerPrefs.SetInt("MONTH", System.DateTime.Now.Month);
@@ -224,9 +224,9 @@ public class UImanagerMain : MonoBehaviour
 
             for (int i = 0; i < 60; i++)
             {
-                if (PlayerPrefs.GetInt("DATA" + i.ToString()) != 0)
+                if (PlayerPrefs.GetInt("_STORY" + i.ToString()) != 0)
                 {
-                    tmpClrSave.Add(PlayerPrefs.GetInt("DATA" + i.ToString()));
+                    tmpClrSave.Add(PlayerPrefs.GetInt("_STORY" + i.ToString()));
                 }
 
             }
@@ -280,9 +280,9 @@ public class UImanagerMain : MonoBehaviour
 
             for (int i = 0; i < 40; i++)
             {
-                if (PlayerPrefs.GetInt("DATADOMINO" + i.ToString()) != 0)
+                if (PlayerPrefs.GetInt("_DOMINO" + i.ToString()) != 0)
                 {
-                    tmpClrSave.Add(PlayerPrefs.GetInt("DATADOMINO" + i.ToString()));
+                    tmpClrSave.Add(PlayerPrefs.GetInt("_DOMINO" + i.ToString()));
                 }
 
             }
@@ -334,6 +334,7 @@ public class UImanagerMain : MonoBehaviour
     public void OpenList(bool isStory)
     {
         isStoryChoose = isStory;
+        PlayerPrefs.SetInt("MOD", isStory ? 1 : 2);
         if (isStory)
         {
             panelLis.SetActive(true);
@@ -362,9 +363,9 @@ public class UImanagerMain : MonoBehaviour
 
             for (int i = 0; i < 30; i++)
             {
-                if (PlayerPrefs.GetInt("DATA" + i.ToString()) != 0)
+                if (PlayerPrefs.GetInt("_STORY" + i.ToString()) != 0)
                 {
-                    tmpClrSave.Add(PlayerPrefs.GetInt("DATA" + i.ToString()));
+                    tmpClrSave.Add(PlayerPrefs.GetInt("_STORY" + i.ToString()));
                 }
 
             }
@@ -387,9 +388,9 @@ public class UImanagerMain : MonoBehaviour
 
             for (int i = 0; i < 30; i++)
             {
-                if (PlayerPrefs.GetInt("DATADOMINO" + i.ToString()) != 0)
+                if (PlayerPrefs.GetInt("_DOMINO" + i.ToString()) != 0)
                 {
-                    tmpClrSave.Add(PlayerPrefs.GetInt("DATADOMINO" + i.ToString()));
+                    tmpClrSave.Add(PlayerPrefs.GetInt("_DOMINO" + i.ToString()));
                 }
 
             }

@@ -39,7 +39,7 @@ public class Uimanager : MonoBehaviour
 		base.GetComponent<Canvas>().worldCamera = CameraManager.instance.transform.GetChild(0).GetComponent<Camera>();
 		this.isPractice = true;
 		// Each mode sets its own maxLv, first-play flag key, data key and PlayerPrefs slot prefix.
-		// Troll sets only keyMod, so maxLv stays 0 and isnew stays null for it.
+		// Troll reads the story first-play flag and sets no data key, so maxLv stays 0 for it.
 		Mod adModStyle = Managerlv.instance.AdModStyle;
 		switch (adModStyle)
 		{
@@ -63,6 +63,8 @@ public class Uimanager : MonoBehaviour
 			}
 			break;
 		case Mod.troll:
+			this.isnew = "IS_NEW";
+			this.isNew = (PlayerPrefs.GetInt(this.isnew) == 1);
 			this.keyMod = "_TROLL";
 			this.OnOnCompleteStartStory();
 			break;
@@ -994,11 +996,11 @@ public class Uimanager : MonoBehaviour
 			else
 			{
 				Uimanager.lvStory.Clear();
-				// Troll candidates come from levels 1 to 11, skipping j + 1 where j equals the
-				// current ValueLevel. The list is rebuilt on every replay.
+				// Troll candidates come from levels 1 to 11, skipping the current ValueLevel. The
+				// list is rebuilt on every replay.
 				for (int j = 0; j < 11; j++)
 				{
-					if (Managerlv.instance.ValueLevel != j)
+					if (Managerlv.instance.ValueLevel != j + 1)
 					{
 						Uimanager.lvStory.Add(j + 1);
 					}

@@ -23,6 +23,7 @@ public class ballSound : MonoBehaviour
             {
                 if (SoundManager.instance)
                 {
+                    SoundManager.instance.OnHitRock();
                 }
             }
         }

@@ -87,11 +87,15 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            request = Task.Run(() =>
+            try
             {
                 var uri = new Uri(url);
-                return uri.IsFile ? File.ReadAllTextAsync(uri.LocalPath) : client.GetStringAsync(uri);
-            });
+                request = uri.IsFile ? Task.FromResult(File.ReadAllText(uri.LocalPath)) : client.GetStringAsync(uri);
+            }
+            catch (Exception e)
+            {
+                request = Task.FromException<string>(e);
+            }
         }
 
         internal bool isDone => request.IsCompleted;
