@@ -60,7 +60,7 @@ public static class Scenes
     static readonly HashSet<string> empty = new HashSet<string>
     {
         "Playerlv3.choseUi", "Playerlv3.icon", "Enamy.choseUi", "Uimanager.chosedObject", "Uimanager.dieObject",
-        "Uimanager.shopSet", "UImanagerMain.ratingPanel",
+        "Uimanager.shopSet", "UImanagerMain.ratingPanel", "UImanagerMain.btnLevel", "UImanagerMain.btnLevelStory",
     };
 
     // Tags that the scene gives objects, by field.
@@ -147,7 +147,7 @@ public static class Scenes
         kept.AddComponent<LoadAPIID>().linkId = settingsUrl;
         kept.AddComponent<LeaderboardController>();
         kept.AddComponent<UnityAds>();
-        var purchaser = Blank("Purchaser", 3).AddComponent<Purchaser>();
+        var purchaser = Blank("Purchaser", 4).AddComponent<Purchaser>();
         purchaser.coinsText = purchaser.transform.GetChild(0).GetComponent<Text>();
         purchaser.transform.GetChild(0).gameObject.SetActive(false);
         Script<SoundManager>("Sound");
