@@ -6,7 +6,7 @@ using UnityEngine;
 public static class Rounds
 {
     /// <summary>The character that the example's player picks in the level.</summary>
-    public static string Pick(string level) => "Player";
+    public static string Pick(string level) => Scenes.LevelScript(level) == typeof(Story14) ? "Player" : "Victim1";
 
     public static void Play(string level, Action<string> say)
     {
@@ -19,6 +19,26 @@ public static class Rounds
                 say("Physics: the gunman's bullet reaches " + player.name);
                 bullet.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
                 break;
+            case "ManagerTroll3":
+                FrameLoop.Run(1.5f);
+                if (Managerlv.instance.script == 4)
+                {
+                    say("Animation event: the kick reaches the ball");
+                    ManagerTroll3.instance.OnKickBall();
+                }
+                Hit(ManagerTroll3.instance.ball, GameObject.Find("Victim0"), say);
+                break;
+            case "DominoLevelManager":
+                FrameLoop.Run(2f);
+                Hit(GameObject.Find("Ball"), GameObject.Find("Victim1"), say);
+                break;
         }
+    }
+
+    static void Hit(GameObject ball, GameObject victim, Action<string> say)
+    {
+        say("Physics: the ball hits " + victim.name);
+        victim.SendMessage("OnCollisionEnter2D", new Collision2D(ball));
+        ball.SendMessage("OnCollisionEnter2D", new Collision2D(victim));
     }
 }

@@ -47,6 +47,9 @@ public static class Scenes
     // The characters that the player can pick, by the field of the level script that holds them.
     static readonly HashSet<string> characters = new HashSet<string> { "Story14.player", "Story14.playerGun" };
 
+    // Characters of the scene that no field of the level script holds, by level script.
+    static readonly Dictionary<string, int> extras = new Dictionary<string, int> { ["ManagerTroll3"] = 2 };
+
     // Objects that the scene holds inactive until a script shows them.
     static readonly HashSet<string> hidden = new HashSet<string>
     {
@@ -66,7 +69,7 @@ public static class Scenes
     // Tags that the scene gives objects, by field.
     static readonly Dictionary<string, string> tags = new Dictionary<string, string>
     {
-        ["Story14.player"] = "Player", ["GetGun.bullet"] = "bullet",
+        ["Story14.player"] = "Player", ["GetGun.bullet"] = "bullet", ["ManagerTroll3.ball"] = "ball",
     };
 
     static readonly Dictionary<string, string> names = new Dictionary<string, string> { ["Uimanager.howPlay"] = "HowPlay" };
@@ -179,15 +182,43 @@ public static class Scenes
         var ui = Blank("Uimanager");
         ui.AddComponent<Canvas>();
         Fill(ui.AddComponent<Uimanager>(), 2);
-        var level = (MonoBehaviour)Add(Blank("Level"), LevelScript(scene));
+        var type = LevelScript(scene);
+        if (type == typeof(DominoLevelManager))
+        {
+            Domino();
+            return;
+        }
+        var level = (MonoBehaviour)Add(Blank("Level"), type);
         Fill(level, 3);
-        foreach (var f in level.GetType().GetFields().Where(f => characters.Contains(level.GetType().Name + "." + f.Name)))
+        foreach (var f in type.GetFields().Where(f => characters.Contains(type.Name + "." + f.Name) || f.FieldType == typeof(Playerlv3) || f.FieldType == typeof(Enamy)))
             Marker(f.GetValue(level) is GameObject g ? g.transform : ((Component)f.GetValue(level)).transform);
+        for (int i = 0; i < (extras.TryGetValue(type.Name, out var n) ? n : 0); i++) Character("Victim" + i);
+    }
+
+    /// <summary>A domino scene: the crane, the map, a ball, and the characters it can hit.
+    /// Managerlv adds the DominoLevelManager.</summary>
+    static void Domino()
+    {
+        Script<Cranes>("Cranes");
+        Blank("dm");
+        var map = Blank("M7", 0, Blank("maps", 0).transform);
+        Blank("WheelMain", 1, map.transform);
+        Script<ballSound>("Ball").gameObject.tag = "ball";
+        for (int i = 0; i < 3; i++) Character("Victim" + i);
+    }
+
+    static GameObject Character(string name)
+    {
+        var g = Blank(name, 2);
+        Fill(g.AddComponent<Playerlv3>(), 1);
+        Marker(g.transform);
+        return g;
     }
 
     /// <summary>The pick marker that follows a character.</summary>
     static void Marker(Transform target)
     {
+        if (target.GetComponent<Playerlv3>() && target.gameObject.CompareTag("Untagged")) target.gameObject.tag = "Player";
         var marker = Blank("Choose " + target.name, 3);
         marker.AddComponent<ChooseEnamy>().taget = target;
     }
