@@ -52,7 +52,9 @@ public static class Program
     {
         string level = Application.loadedLevelName;
         Say($"Level loaded: {level} (mode {Managerlv.instance.AdModStyle}, level {Managerlv.instance.ValueLevel}, script {Managerlv.instance.script})");
-        FrameLoop.Run(2f);
+        FrameLoop.Step();
+        for (int i = 0; i < 1500 && !Uimanager.instance.isChoose; i++) FrameLoop.Step();
+        FrameLoop.Run(1f);
         var markers = Uimanager.instance.lisUiChoose.Where(m => m).ToList();
         var pick = markers.FirstOrDefault(m => m.GetComponent<ChooseEnamy>().taget.name == Rounds.Pick(level)) ?? markers.First();
         Say("The player taps " + pick.GetComponent<ChooseEnamy>().taget.name);

@@ -6,7 +6,16 @@ using UnityEngine;
 public static class Rounds
 {
     /// <summary>The character that the example's player picks in the level.</summary>
-    public static string Pick(string level) => Scenes.LevelScript(level) == typeof(Story14) ? "Player" : "Victim1";
+    public static string Pick(string level)
+    {
+        switch (Scenes.LevelScript(level).Name)
+        {
+            case "Story14": return "Player";
+            case "Story9": return "SlayerIdie";
+            case "ManagerTroll1": return "PlayerIdie";
+            default: return "Victim1";
+        }
+    }
 
     public static void Play(string level, Action<string> say)
     {
@@ -27,6 +36,22 @@ public static class Rounds
                     ManagerTroll3.instance.OnKickBall();
                 }
                 Hit(ManagerTroll3.instance.ball, GameObject.Find("Victim0"), say);
+                break;
+            case "ManagerTroll1":
+                int script = Managerlv.instance.script;
+                FrameLoop.Run(script == 3 ? 10f : 2.3f);
+                var idle = GameObject.Find("PlayerIdie");
+                if (script == 1 || script == 3)
+                {
+                    say("Physics: the bullet reaches PlayerIdie");
+                    idle.SendMessage("OnTriggerEnter2D", GameObject.Find("Bullet(Clone)").GetComponent<Collider2D>());
+                }
+                else
+                {
+                    var fallen = script == 2 ? idle : ManagerTroll1.instance.playerShoot.gameObject;
+                    say("Physics: " + fallen.name + " falls into the pit");
+                    fallen.SendMessage("OnTriggerEnter2D", GameObject.Find("DieCheck").GetComponent<Collider2D>());
+                }
                 break;
             case "DominoLevelManager":
                 FrameLoop.Run(2f);

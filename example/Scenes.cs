@@ -32,6 +32,14 @@ public static class Scenes
         ["Story14.player"] = new[] { typeof(Playerlv3) },
         ["Story14.playerGun"] = new[] { typeof(Enamy), typeof(GetGun) },
         ["Story14.ax2D"] = new[] { typeof(Ax2D) },
+        ["Story2.playerBoy"] = new[] { typeof(Playerlv3) },
+        ["Story2.playerGirl"] = new[] { typeof(Playerlv3) },
+        ["Story9.slayerSit"] = new[] { typeof(Playerlv3) },
+        ["Story9.slayerWalk"] = new[] { typeof(Playerlv3) },
+        ["Story9.slayerIdie"] = new[] { typeof(Playerlv3) },
+        ["ManagerTroll1.playerShoot"] = new[] { typeof(SetPosition) },
+        ["PlayerShoot.amin"] = new[] { typeof(EnamyIK) },
+        ["PlayerShoot.bullet"] = new[] { typeof(Bullet) },
         ["GetGun.bullet"] = new[] { typeof(Bullet) },
         ["Uimanager.sound"] = new[] { typeof(SoundManager) },
         ["Uimanager.dieth"] = new[] { typeof(Dieth) },
@@ -40,15 +48,36 @@ public static class Scenes
     // Fields that hold prefabs (assets outside the scene that the scripts Instantiate).
     static readonly HashSet<string> prefabs = new HashSet<string>
     {
-        "Story14.ax2D", "GetGun.bullet", "GetGun.gun2D", "Enamy.blood", "Uimanager.sound", "Uimanager.dieth", "Uimanager.keyMove",
+        "Story14.ax2D", "GetGun.bullet", "PlayerShoot.bullet", "GetGun.gun2D", "Enamy.blood", "Uimanager.sound", "Uimanager.dieth", "Uimanager.keyMove",
         "TimeDelayGetKey.keyPaticall",
     };
 
     // The characters that the player can pick, by the field of the level script that holds them.
-    static readonly HashSet<string> characters = new HashSet<string> { "Story14.player", "Story14.playerGun" };
+    static readonly HashSet<string> characters = new HashSet<string>
+    {
+        "Story14.player", "Story14.playerGun", "Story2.playerBoy", "Story2.playerGirl", "Story9.slayerSit", "Story9.slayerWalk", "Story9.slayerIdie", "ManagerTroll1.playerShoot",
+    };
 
-    // Characters of the scene that no field of the level script holds, by level script.
-    static readonly Dictionary<string, int> extras = new Dictionary<string, int> { ["ManagerTroll3"] = 2 };
+    // Objects of the scene that no field of the level script holds, by level script: a name, its
+    // scripts, and whether the player can pick it.
+    static readonly Dictionary<string, (string name, Type[] parts, bool pick)[]> sceneObjects = new Dictionary<string, (string, Type[], bool)[]>
+    {
+        ["ManagerTroll1"] = new[] { ("PlayerIdie", new[] { typeof(PlayerIdie), typeof(SetPosition) }, true), ("Balance", new[] { typeof(Balance) }, false),
+            ("DieCheck", Type.EmptyTypes, false) },
+        ["Story2"] = new[] { ("Messenger", new[] { typeof(Messenger) }, false) },
+        ["ManagerTroll3"] = new[] { ("Victim0", new[] { typeof(Playerlv3) }, true), ("Victim1", new[] { typeof(Playerlv3) }, true) },
+        ["DominoLevelManager"] = new[] { ("Cranes", new[] { typeof(Cranes) }, false), ("dm", Type.EmptyTypes, false), ("Ball", new[] { typeof(ballSound) }, false),
+            ("Victim0", new[] { typeof(Playerlv3) }, true), ("Victim1", new[] { typeof(Playerlv3) }, true), ("Victim2", new[] { typeof(Playerlv3) }, true) },
+    };
+
+    // Numbers that the inspector sets, by field.
+    static readonly Dictionary<string, float> numbers = new Dictionary<string, float> { ["Balance.speed"] = 1f };
+
+    // Where the scene places objects on x, by field or scene object.
+    static readonly Dictionary<string, float> positions = new Dictionary<string, float>
+    {
+        ["Story9.slayerIdie"] = 0.5f, ["Story9.slayerWalk"] = -0.5f, ["Story9.slayerSit"] = -1.5f,
+    };
 
     // Objects that the scene holds inactive until a script shows them.
     static readonly HashSet<string> hidden = new HashSet<string>
@@ -69,12 +98,23 @@ public static class Scenes
     // Tags that the scene gives objects, by field.
     static readonly Dictionary<string, string> tags = new Dictionary<string, string>
     {
-        ["Story14.player"] = "Player", ["GetGun.bullet"] = "bullet", ["ManagerTroll3.ball"] = "ball",
+        ["Story14.player"] = "Player", ["GetGun.bullet"] = "bullet", ["ManagerTroll3.ball"] = "ball", ["PlayerShoot.bullet"] = "bullet",
+        ["ManagerTroll1.DieCheck"] = "diecheck", ["DominoLevelManager.Ball"] = "ball",
     };
 
     static readonly Dictionary<string, string> names = new Dictionary<string, string> { ["Uimanager.howPlay"] = "HowPlay" };
 
-    public static void Register() => SceneManager.sceneLoaded += (scene, mode) => Build(Application.loadedLevelName);
+    public static void Register()
+    {
+        SceneManager.sceneLoaded += (scene, mode) => Build(Application.loadedLevelName);
+        var icon = FrameLoop.Prefab("Icon", new[] { typeof(RectTransform) }.Concat(blankParts).ToArray());
+        FrameLoop.Build(() =>
+        {
+            Blank("Faces", 1, icon.transform);
+            Fill(icon.AddComponent<Icon>(), 1);
+        });
+        FrameLoop.AddResource("icon", icon);
+    }
 
     static void Build(string scene)
     {
@@ -107,6 +147,7 @@ public static class Scenes
         {
             string key = f.DeclaringType.Name + "." + f.Name;
             var value = f.GetValue(script);
+            if (numbers.TryGetValue(key, out var number)) f.SetValue(script, number);
             var list = value as IList;
             if (empty.Contains(key) || value is UnityEngine.Object o && o || value != null && (list == null || list.Count > 0))
                 continue;
@@ -135,6 +176,7 @@ public static class Scenes
             component = Add(g, type);
             if (component is MonoBehaviour script) Fill(script, depth - 1);
         }
+        if (positions.TryGetValue(key, out var x)) g.transform.position = new Vector3(x, 0f, 0f);
         if (hidden.Contains(key)) g.SetActive(false);
         if (tags.TryGetValue(key, out var tag)) g.tag = tag;
         return type == typeof(GameObject) ? g : type == typeof(Transform) ? g.transform : (object)component;
@@ -185,34 +227,23 @@ public static class Scenes
         var type = LevelScript(scene);
         if (type == typeof(DominoLevelManager))
         {
-            Domino();
-            return;
+            var map = Blank("M7", 0, Blank("maps", 0).transform);
+            Blank("WheelMain", 1, map.transform);
         }
-        var level = (MonoBehaviour)Add(Blank("Level"), type);
-        Fill(level, 3);
-        foreach (var f in type.GetFields().Where(f => characters.Contains(type.Name + "." + f.Name) || f.FieldType == typeof(Playerlv3) || f.FieldType == typeof(Enamy)))
-            Marker(f.GetValue(level) is GameObject g ? g.transform : ((Component)f.GetValue(level)).transform);
-        for (int i = 0; i < (extras.TryGetValue(type.Name, out var n) ? n : 0); i++) Character("Victim" + i);
-    }
-
-    /// <summary>A domino scene: the crane, the map, a ball, and the characters it can hit.
-    /// Managerlv adds the DominoLevelManager.</summary>
-    static void Domino()
-    {
-        Script<Cranes>("Cranes");
-        Blank("dm");
-        var map = Blank("M7", 0, Blank("maps", 0).transform);
-        Blank("WheelMain", 1, map.transform);
-        Script<ballSound>("Ball").gameObject.tag = "ball";
-        for (int i = 0; i < 3; i++) Character("Victim" + i);
-    }
-
-    static GameObject Character(string name)
-    {
-        var g = Blank(name, 2);
-        Fill(g.AddComponent<Playerlv3>(), 1);
-        Marker(g.transform);
-        return g;
+        else
+        {
+            var level = (MonoBehaviour)Add(Blank("Level"), type);
+            Fill(level, 3);
+            foreach (var f in type.GetFields().Where(f => characters.Contains(type.Name + "." + f.Name) || f.FieldType == typeof(Playerlv3) || f.FieldType == typeof(Enamy)))
+                Marker(f.GetValue(level) is GameObject g ? g.transform : ((Component)f.GetValue(level)).transform);
+        }
+        foreach (var (name, scripts, pick) in sceneObjects.TryGetValue(type.Name, out var list) ? list : Array.Empty<(string, Type[], bool)>())
+        {
+            var g = Blank(name, 2);
+            foreach (var script in scripts) Fill((MonoBehaviour)Add(g, script), 1);
+            if (tags.TryGetValue(type.Name + "." + name, out var tag)) g.tag = tag;
+            if (pick) Marker(g.transform);
+        }
     }
 
     /// <summary>The pick marker that follows a character.</summary>

@@ -1,0 +1,93 @@
+using UnityEngine;
+using Xunit;
+
+public class LevelScriptTests
+{
+    /// <summary>Opens the level from a fresh menu, picks as the example does, starts, and lets the
+    /// round play to its result with the contacts the example delivers.</summary>
+    static string Play(string scene, int script = 0)
+    {
+        Host.Fresh();
+        Host.Level(scene, 0f);
+        FrameLoop.Step();
+        for (int i = 0; i < 1500 && !Uimanager.instance.isChoose; i++) FrameLoop.Step();
+        FrameLoop.Run(1f);
+        if (script > 0) Managerlv.instance.script = script;
+        Host.Pick(Rounds.Pick(scene));
+        Uimanager.instance.OnClickStart();
+        Rounds.Play(scene, _ => { });
+        FrameLoop.Run(12f);
+        var result = Uimanager.instance.panelResult.transform;
+        return result.GetChild(0).gameObject.activeInHierarchy ? "win" : result.GetChild(1).gameObject.activeInHierarchy ? "loss" : "none";
+    }
+
+    [Fact]
+    public void StoryLevelsPlayToTheirResult()
+    {
+        Assert.Equal("win", Play("StoryLv9"));
+        Assert.Same(Story9.instance.slayerIdie, Uimanager.instance.dieObject);
+        Assert.Equal("win", Play("StoryLv33"));
+        Assert.Same(Story14.instance.player, Uimanager.instance.dieObject);
+    }
+
+    [Fact]
+    public void TrollLevelsPlayTheScriptThatManagerlvPicked()
+    {
+        Assert.Equal("win", Play("TrollLv1", 1));
+        Assert.Equal("PlayerIdie", Uimanager.instance.dieObject.name);
+        Assert.True(ManagerTroll1.isPlay);
+        Assert.Equal("loss", Play("TrollLv3", 2));
+        Assert.Equal("Victim0", Uimanager.instance.dieObject.name);
+        Assert.Equal(2f, ManagerTroll3.instance.ball.GetComponent<Rigidbody2D>().drag);
+    }
+
+    [Fact]
+    public void DominoLevelsReleaseTheCraneTuneTheBodiesAndEndOnTheBall()
+    {
+        Assert.Equal("win", Play("Level1"));
+        Assert.Equal(true, Cranes.instance.GetComponent<Animator>().parameters["nha"]);
+        Assert.Equal("win", Play("Level2"));
+        var wheel = GameObject.Find("maps/M7/WheelMain").GetComponent<Rigidbody2D>();
+        Assert.Equal(0.7f, wheel.drag);
+        Assert.Equal(0.6f, wheel.angularDrag);
+        Assert.Equal(3f, wheel.mass);
+    }
+
+    [Fact]
+    public void TrollLevel1BalanceSwingsAgainOnTheNextVisit()
+    {
+        Play("TrollLv1", 1);
+        Host.Load("TrollLv1");
+        Assert.False(ManagerTroll1.isPlay);
+        var balance = GameObject.Find("Balance").transform;
+        var before = balance.eulerAngles;
+        FrameLoop.Run(0.5f);
+        Assert.NotEqual(before, balance.eulerAngles);
+    }
+
+    [Fact]
+    public void Story2BoyHoldsTheGunInBothHands()
+    {
+        Host.Fresh();
+        Host.Level("StoryLv2");
+        var gun = Story2.instance.gun.transform;
+        var (right, left) = (gun.GetChild(1), gun.GetChild(2));
+        Managerlv.instance.OnPlay();
+        FrameLoop.Run(4f);
+        var ik = Story2.instance.playerBoy.GetComponent<Playerlv3>().amin.GetComponent<EnamyIK>();
+        Assert.Same(right, ik.rightHand);
+        Assert.Same(left, ik.leftHand);
+        Assert.Equal(ik.leftHand.position, ik.amin.ikPositions[AvatarIKGoal.LeftHand]);
+    }
+
+    [Fact]
+    public void HardBallHitPlaysTheRockSound()
+    {
+        Host.Fresh();
+        Host.Level("Level1");
+        var ball = GameObject.Find("Ball");
+        ball.GetComponent<Rigidbody2D>().velocity = new Vector2(0f, -3f);
+        ball.SendMessage("OnCollisionEnter2D", new Collision2D(GameObject.Find("Victim0")));
+        Assert.True(SoundManager.instance.hitRock[0].isPlaying);
+    }
+}
