@@ -35,8 +35,16 @@ public static class Program
         }
         FrameLoop.Step();
         PlayRound();
-        Say("The player taps Next");
-        Uimanager.instance.OnNext();
+        if (Managerlv.instance.AdModStyle == Mod.troll)
+        {
+            Say("The player taps Replay");
+            Uimanager.instance.OnReplay();
+        }
+        else
+        {
+            Say("The player taps Next");
+            Uimanager.instance.OnNext();
+        }
         FrameLoop.Run(1f);
         Say($"Level loaded: {Application.loadedLevelName}, coins {Coins()}");
         Say("The player taps Home");

@@ -175,6 +175,37 @@ public class LevelScreenTests
     }
 
     [Fact]
+    public void PauseSkipPanelsAndPracticeReplay()
+    {
+        Host.Fresh();
+        Host.Level("StoryLv33");
+        var ui = Uimanager.instance;
+        ui.Skip();
+        Assert.Equal(10f, Time.timeScale);
+        Assert.False(ui.skipBtn.activeInHierarchy);
+        ui.Pause(true);
+        Assert.Equal(0f, Time.timeScale);
+        ui.Pause(false);
+        ui.OnOpenMainmenuPanel(true);
+        Assert.True(ui.mainmenuPanel.activeInHierarchy);
+        Assert.Equal(0f, Time.timeScale);
+        ui.OnOpenMainmenuPanel(false);
+        ui.ADStime(false);
+        Assert.Equal(0f, Time.timeScale);
+        ui.ADStime(true);
+        ui.StartCoroutine(ui.OnHowToPlay());
+        Assert.Equal("Watch the story.", ui.howPlay.transform.GetChild(0).GetComponent<Text>().text);
+        FrameLoop.Run(5.1f);
+        Assert.False(ui.howPlay.activeInHierarchy);
+        ui.AddKey(5);
+        Assert.Equal(5, Host.Coins);
+        ui.ReplayPratice();
+        FrameLoop.Step();
+        Assert.Equal("StoryLv33", Application.loadedLevelName);
+        Assert.NotSame(ui, Uimanager.instance);
+    }
+
+    [Fact]
     public void UnpaidRemoveAdsShowsTheFailurePanelAndTheVideoLeadsToTheNextLevel()
     {
         Host.Fresh();
@@ -193,5 +224,12 @@ public class LevelScreenTests
         Adunion4Unity.Instance.FinishVideo();
         FrameLoop.Step();
         Assert.Equal("StoryLv14", Application.loadedLevelName);
+
+        FrameLoop.Step();
+        CompleteProject.Purchaser.OwnRemoveAdsForTest(true);
+        Uimanager.instance.BuyRemoveADS();
+        Assert.True(Uimanager.instance.panelAds.transform.GetChild(1).GetChild(0).gameObject.activeInHierarchy);
+        Assert.False(Uimanager.instance.btnAds.activeInHierarchy);
+        Assert.Equal(1, PlayerPrefs.GetInt("REMOVEADS"));
     }
 }

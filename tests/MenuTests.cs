@@ -109,6 +109,13 @@ public class MenuTests
         FrameLoop.Step();
         Assert.Equal(Mod.story, Managerlv.instance.AdModStyle);
         Assert.Equal(19, Managerlv.instance.ValueLevel);
+
+        Host.Load("Main");
+        for (int i = 0; i < 40; i++) PlayerPrefs.SetInt("_DOMINO" + i, 0);
+        PlayerPrefs.SetInt("_DOMINO2", 9);
+        UImanagerMain.instance.OpenList(false);
+        Assert.Equal("Level9", Opened(UImanagerMain.instance.ChooseModPlayNow));
+        Assert.Equal(2, PlayerPrefs.GetInt("MOD"));
     }
 
     [Fact]
@@ -130,6 +137,9 @@ public class MenuTests
         Assert.False(AdmodADS.instance.isRemoveADS);
 
         Purchaser.OwnRemoveAdsForTest(true);
+        menu.RestoreShop();
+        Assert.Equal(1, PlayerPrefs.GetInt("REMOVEADS"));
+        PlayerPrefs.SetInt("REMOVEADS", 0);
         Purchaser.instance.BuyNonConsumable();
         Assert.Equal(1, PlayerPrefs.GetInt("REMOVEADS"));
         Assert.True(AdmodADS.instance.isRemoveADS);
