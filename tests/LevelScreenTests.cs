@@ -70,6 +70,7 @@ public class LevelScreenTests
         Assert.True(Result.GetChild(0).gameObject.activeInHierarchy);
         Assert.Equal(1, Uimanager.combo);
         Assert.Equal(1, PlayerPrefs.GetInt("MAX_COMBO_STORY"));
+        Assert.Equal(1, Social.best["STR_BEST"]);
         Assert.Equal(10, Host.Coins);
     }
 

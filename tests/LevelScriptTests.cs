@@ -46,6 +46,7 @@ public class LevelScriptTests
     {
         Assert.Equal("win", Play("Level1"));
         Assert.Equal(true, Cranes.instance.GetComponent<Animator>().parameters["nha"]);
+        Assert.Equal(1, Social.best["DM_BEST"]);
         Assert.Equal("win", Play("Level2"));
         var wheel = GameObject.Find("maps/M7/WheelMain").GetComponent<Rigidbody2D>();
         Assert.Equal(0.7f, wheel.drag);

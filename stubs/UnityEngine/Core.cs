@@ -77,6 +77,7 @@ namespace UnityEngine
         {
             c.owner = this;
             components.Add(c);
+            if (c is MonoBehaviour script) FrameLoop.scripts.Add(script);
             if (c is Transform t) transform = t;
             return c;
         }
