@@ -23,7 +23,7 @@ public static class Scenes
         typeof(CircleCollider2D), typeof(PolygonCollider2D), typeof(CapsuleCollider), typeof(BoxCollider), typeof(SphereCollider),
         typeof(HingeJoint2D), typeof(DistanceJoint2D), typeof(WheelJoint2D), typeof(CharacterJoint), typeof(SpriteRenderer),
         typeof(SkinnedMeshRenderer), typeof(MeshRenderer), typeof(LineRenderer), typeof(AudioSource), typeof(AreaEffector2D),
-        typeof(Text), typeof(Image), typeof(Button),
+        typeof(Text), typeof(Image), typeof(Button), typeof(RectTransform),
     };
 
     // Scripts that a field's object carries, by "Script.field" (the scene's own set-up).
@@ -73,7 +73,7 @@ public static class Scenes
     // Numbers that the inspector sets, by field.
     static readonly Dictionary<string, float> numbers = new Dictionary<string, float> { ["Balance.speed"] = 1f };
 
-    // Where the scene places objects on x, by field or scene object.
+    // Where the scene places objects on x, by field.
     static readonly Dictionary<string, float> positions = new Dictionary<string, float>
     {
         ["Story9.slayerIdie"] = 0.5f, ["Story9.slayerWalk"] = -0.5f, ["Story9.slayerSit"] = -1.5f,
@@ -95,10 +95,10 @@ public static class Scenes
         "Uimanager.shopSet", "UImanagerMain.ratingPanel", "UImanagerMain.btnLevel", "UImanagerMain.btnLevelStory",
     };
 
-    // Tags that the scene gives objects, by field.
+    // Tags that the scene gives objects, by field or scene object (characters are tagged Player).
     static readonly Dictionary<string, string> tags = new Dictionary<string, string>
     {
-        ["Story14.player"] = "Player", ["GetGun.bullet"] = "bullet", ["ManagerTroll3.ball"] = "ball", ["PlayerShoot.bullet"] = "bullet",
+        ["GetGun.bullet"] = "bullet", ["ManagerTroll3.ball"] = "ball", ["PlayerShoot.bullet"] = "bullet",
         ["ManagerTroll1.DieCheck"] = "diecheck", ["DominoLevelManager.Ball"] = "ball",
     };
 
@@ -107,7 +107,7 @@ public static class Scenes
     public static void Register()
     {
         SceneManager.sceneLoaded += (scene, mode) => Build(Application.loadedLevelName);
-        var icon = FrameLoop.Prefab("Icon", new[] { typeof(RectTransform) }.Concat(blankParts).ToArray());
+        var icon = FrameLoop.Prefab("Icon", blankParts);
         FrameLoop.Build(() =>
         {
             Blank("Faces", 1, icon.transform);
@@ -125,15 +125,15 @@ public static class Scenes
     /// <summary>A blank placeholder: the plain engine parts, and children to the given depth.</summary>
     public static GameObject Blank(string name, int depth = 1, Transform parent = null)
     {
-        var g = new GameObject(name, new[] { typeof(RectTransform) }.Concat(blankParts).ToArray());
+        var g = new GameObject(name, blankParts);
         if (parent != null) g.transform.SetParent(parent);
         for (int i = 0; depth > 0 && i < 4; i++) Blank(name + i, depth - 1, g.transform);
         return g;
     }
 
-    static T Script<T>(string name, Transform parent = null, int depth = 1) where T : MonoBehaviour
+    static T Script<T>(string name, Transform parent = null) where T : MonoBehaviour
     {
-        var g = Blank(name, depth, parent);
+        var g = Blank(name, 1, parent);
         var script = g.AddComponent<T>();
         Fill(script, 2);
         return script;
@@ -164,7 +164,7 @@ public static class Scenes
     {
         bool prefab = prefabs.Contains(key);
         string name = names.TryGetValue(key, out var n) ? n : char.ToUpper(key.Split('.')[1][0]) + key.Split('.')[1].Substring(1);
-        var g = prefab ? FrameLoop.Prefab(name, new[] { typeof(RectTransform) }.Concat(blankParts).ToArray())
+        var g = prefab ? FrameLoop.Prefab(name, blankParts)
             : Blank(name, depth > 1 ? 2 : 1, characters.Contains(key) ? null : parent);
         for (int i = 0; prefab && i < 4; i++) Blank(name + i, 1, g.transform);
         foreach (var part in parts.TryGetValue(key, out var p) ? p : Type.EmptyTypes)
