@@ -52,8 +52,8 @@ public class TimeDelayGetKey : MonoBehaviour
         Vector2 posg = gift.GetComponent<RectTransform>().transform.position;
         gift.GetComponent<RectTransform>().transform.position = new Vector2(posg.x + 0.55f, posg.y);
         isGift = false;
-        adsbtn.SetActive(false);
         adsbtn.GetComponentInChildren<Text>().text = "watch to Get 5 Key";
+        adsbtn.SetActive(false);
 
     }
     private void Awake()

@@ -38,7 +38,6 @@ public static class Host
     public static void Level(string scene, float seconds = 1f)
     {
         Load("Main");
-        FrameLoop.errors.Clear(); // TimeDelayGetKey.Start reads the label of the button it has just hidden: left as is.
         PlayerPrefs.SetInt("MOD", scene.StartsWith("Level") ? 2 : scene.StartsWith("TrollLv") ? 3 : 1);
         Load(scene, seconds);
     }

@@ -37,6 +37,8 @@ public class MenuTests
         Assert.Equal("0", menu.coinsTxt.text);
         Assert.Equal(0, PlayerPrefs.GetInt("REMOVEADS"));
         Assert.False(Adunion4Unity.Instance.adFree);
+        Assert.Equal("watch to Get 5 Key", TimeDelayGetKey.instance.adsbtn.GetComponent<Text>().text);
+        Assert.Empty(FrameLoop.errors);
         var ads = AdmodADS.instance;
         Host.Load("Main");
         Assert.Same(ads, AdmodADS.instance);
