@@ -10,7 +10,11 @@ public class UnityAds : MonoBehaviour
 
     void Awake()
     {
-        instance = this;
+        // The main menu's copy of the kept object is destroyed by AdmodADS; the first one stays.
+        if (instance == null)
+        {
+            instance = this;
+        }
     }
 
     public void NextLevel()
