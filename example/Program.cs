@@ -60,17 +60,7 @@ public static class Program
     {
         string level = Application.loadedLevelName;
         Say($"Level loaded: {level} (mode {Managerlv.instance.AdModStyle}, level {Managerlv.instance.ValueLevel}, script {Managerlv.instance.script})");
-        FrameLoop.Step();
-        for (int i = 0; i < 1500 && !Uimanager.instance.isChoose; i++) FrameLoop.Step();
-        FrameLoop.Run(1f);
-        var markers = Uimanager.instance.lisUiChoose.Where(m => m).ToList();
-        var pick = markers.FirstOrDefault(m => m.GetComponent<ChooseEnamy>().taget.name == Rounds.Pick(level)) ?? markers.First();
-        Say("The player taps " + pick.GetComponent<ChooseEnamy>().taget.name);
-        pick.SendMessage("OnMouseChoose");
-        FrameLoop.Step();
-        Say("The player taps Start");
-        Uimanager.instance.OnClickStart();
-        Rounds.Play(level, Say);
+        Rounds.PickAndPlay(level, Say);
         for (int i = 0; i < 1000 && !Uimanager.instance.panelResult.activeInHierarchy; i++) FrameLoop.Step();
         FrameLoop.Run(6f);
         var result = Uimanager.instance.panelResult.transform;

@@ -1,6 +1,7 @@
 // The host's part during a round: the contacts that the physics engine would report and the
 // animation events that the art would raise, delivered at the moment the scene would produce them.
 using System;
+using System.Linq;
 using UnityEngine;
 
 public static class Rounds
@@ -15,6 +16,22 @@ public static class Rounds
             case "ManagerTroll1": return "PlayerIdie";
             default: return "Victim1";
         }
+    }
+
+    /// <summary>Waits for the choosing phase, taps the character and Start, and plays the round.</summary>
+    public static void PickAndPlay(string level, Action<string> say)
+    {
+        FrameLoop.Step();
+        for (int i = 0; i < 1500 && !Uimanager.instance.isChoose; i++) FrameLoop.Step();
+        FrameLoop.Run(1f);
+        var markers = Uimanager.instance.lisUiChoose.Where(m => m).ToList();
+        var pick = markers.FirstOrDefault(m => m.GetComponent<ChooseEnamy>().taget.name == Pick(level)) ?? markers.First();
+        say("The player taps " + pick.GetComponent<ChooseEnamy>().taget.name);
+        pick.SendMessage("OnMouseChoose");
+        FrameLoop.Step();
+        say("The player taps Start");
+        Uimanager.instance.OnClickStart();
+        Play(level, say);
     }
 
     public static void Play(string level, Action<string> say)

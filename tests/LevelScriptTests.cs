@@ -9,13 +9,8 @@ public class LevelScriptTests
     {
         Host.Fresh();
         Host.Level(scene, 0f);
-        FrameLoop.Step();
-        for (int i = 0; i < 1500 && !Uimanager.instance.isChoose; i++) FrameLoop.Step();
-        FrameLoop.Run(1f);
         if (script > 0) Managerlv.instance.script = script;
-        Host.Pick(Rounds.Pick(scene));
-        Uimanager.instance.OnClickStart();
-        Rounds.Play(scene, _ => { });
+        Rounds.PickAndPlay(scene, _ => { });
         FrameLoop.Run(12f);
         var result = Uimanager.instance.panelResult.transform;
         return result.GetChild(0).gameObject.activeInHierarchy ? "win" : result.GetChild(1).gameObject.activeInHierarchy ? "loss" : "none";
