@@ -15,7 +15,7 @@ public static class Program
         string start = args.FirstOrDefault(a => !a.StartsWith("--"));
         FrameLoop.Reset(Path.Combine(Environment.CurrentDirectory, "player.save"));
         FrameLoop.Log = args.Contains("--log") ? Console.Out : null;
-        Scenes.settingsUrl = new Uri(Settings()).AbsoluteUri;
+        Scenes.settingsUrl = new Uri(SettingsFile()).AbsoluteUri;
         Scenes.Register();
 
         Say("Unity loads scene Main");
@@ -74,7 +74,8 @@ public static class Program
 
     static void Say(string line) => Console.WriteLine("> " + line);
 
-    static string Settings()
+    /// <summary>The shipped remote settings, src/settings.json, found above the program.</summary>
+    public static string SettingsFile()
     {
         for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
             if (File.Exists(Path.Combine(dir.FullName, "src", "settings.json"))) return Path.Combine(dir.FullName, "src", "settings.json");

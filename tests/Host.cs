@@ -11,8 +11,6 @@ using Xunit;
 
 public static class Host
 {
-    public static string SettingsFile => Path.Combine(Root(), "src", "settings.json");
-
     /// <summary>A first launch: no save, no objects, the game's static state cleared.</summary>
     public static void Fresh()
     {
@@ -22,7 +20,7 @@ public static class Host
         CompleteProject.Purchaser.OwnRemoveAdsForTest(false);
         Uimanager.lvStory.Clear();
         Uimanager.combo = 0;
-        Scenes.settingsUrl = new Uri(SettingsFile).AbsoluteUri;
+        Scenes.settingsUrl = new Uri(Program.SettingsFile()).AbsoluteUri;
         Scenes.Register();
     }
 
@@ -47,11 +45,4 @@ public static class Host
         Uimanager.instance.lisUiChoose.First(m => m && m.GetComponent<ChooseEnamy>().taget.name == character).SendMessage("OnMouseChoose");
 
     public static int Coins => PlayerPrefs.GetInt("COIN");
-
-    static string Root()
-    {
-        for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-            if (File.Exists(Path.Combine(dir.FullName, "src", "settings.json"))) return dir.FullName;
-        throw new DirectoryNotFoundException("src");
-    }
 }
