@@ -99,7 +99,7 @@ public static class Scenes
     static readonly Dictionary<string, string> tags = new Dictionary<string, string>
     {
         ["GetGun.bullet"] = "bullet", ["ManagerTroll3.ball"] = "ball", ["PlayerShoot.bullet"] = "bullet",
-        ["ManagerTroll1.DieCheck"] = "diecheck", ["DominoLevelManager.Ball"] = "ball",
+        ["ManagerTroll1.DieCheck"] = "diecheck", ["DominoLevelManager.Ball"] = "ball", ["DominoLevelManager.Cranes"] = "crane",
     };
 
     static readonly Dictionary<string, string> names = new Dictionary<string, string> { ["Uimanager.howPlay"] = "HowPlay" };
@@ -227,8 +227,18 @@ public static class Scenes
         var type = LevelScript(scene);
         if (type == typeof(DominoLevelManager))
         {
-            var map = Blank("M7", 0, Blank("maps", 0).transform);
-            Blank("WheelMain", 1, map.transform);
+            // The bodies that LevelScript finds by path and tunes (blist's children are its blocks).
+            var maps = Blank("maps", 0).transform;
+            Blank("WheelMain", 1, Blank("M7", 0, maps).transform);
+            Blank("aXX16", 0, Blank("Phz", 0, Blank("M16", 0, maps).transform).transform);
+            var m28 = Blank("Phz", 0, Blank("M28", 0, maps).transform).transform;
+            Blank("Soccer-Ball", 0, m28);
+            Blank("Soccer-Ball (1)", 0, m28);
+            Blank("blist", 1, m28);
+            var m24 = Blank("Phz", 0, Blank("M24", 0, maps).transform).transform;
+            Blank("Soccer-Ball", 0, m24);
+            Blank("Wheel", 0, m24);
+            Blank("Wheel (1)", 0, m24);
         }
         else
         {
