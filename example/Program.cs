@@ -60,6 +60,12 @@ public static class Program
     {
         string level = Application.loadedLevelName;
         Say($"Level loaded: {level} (mode {Managerlv.instance.AdModStyle}, level {Managerlv.instance.ValueLevel}, script {Managerlv.instance.script})");
+        if (!Scenes.Built(level))
+        {
+            Say($"The example does not build the scene of {level}, so no round is played there");
+            FrameLoop.Run(1f);
+            return;
+        }
         Rounds.PickAndPlay(level, Say);
         for (int i = 0; i < 1000 && !Uimanager.instance.panelResult.activeInHierarchy; i++) FrameLoop.Step();
         FrameLoop.Run(6f);

@@ -43,23 +43,47 @@ public static class Scenes
         ["GetGun.bullet"] = new[] { typeof(Bullet) },
         ["Uimanager.sound"] = new[] { typeof(SoundManager) },
         ["Uimanager.dieth"] = new[] { typeof(Dieth) },
+        ["Enamy.amin"] = new[] { typeof(EnamyIK) },
+        ["GetGun.gun2D"] = new[] { typeof(Gun2D) },
+        ["PlayerNogun.amin"] = new[] { typeof(AnimatorCheck) },
+        ["ManagerTroll4.boxFireBall"] = new[] { typeof(BallCheckSC5Lv4) },
+        ["ManagerTroll5.ball"] = new[] { typeof(RotayBall) },
+        ["ManagerTroll5.boxCheckJump"] = new[] { typeof(JumpCheck) },
+        ["ManagerTroll7.keckcheck"] = new[] { typeof(KickCheck) },
+        ["ManagerTroll8.playerGun"] = new[] { typeof(Enamy), typeof(GetGun) },
+        ["ManagerTroll9.playerGun"] = new[] { typeof(Enamy), typeof(GetGun) },
+        ["ManagerTroll11.playerGun"] = new[] { typeof(Enamy), typeof(GetGun) },
+        ["ManagerTroll11.ax2D"] = new[] { typeof(Ax2D) },
+    };
+
+    // Fields that hold an object of the scene that is built before them, by its name.
+    static readonly Dictionary<string, string> same = new Dictionary<string, string>
+    {
+        ["BallCheckSC5Lv4.ballUp"] = "Ball", ["BallCheckSC5Lv4.ballDown"] = "Ball2", ["ManagerTroll4.aminsit"] = "Sitter0",
+        ["RotayBall.ballToKick"] = "Kicked", ["JumpCheck.playerJump"] = "Victim1", ["KickCheck.ball"] = "Ball", ["KickCheck.player"] = "Kicker",
+        ["ManagerTroll8.car"] = "Car",
     };
 
     // Fields that hold prefabs (assets outside the scene that the scripts Instantiate).
     static readonly HashSet<string> prefabs = new HashSet<string>
     {
         "Story14.ax2D", "GetGun.bullet", "PlayerShoot.bullet", "GetGun.gun2D", "Enamy.blood", "Uimanager.sound", "Uimanager.dieth", "Uimanager.keyMove",
-        "TimeDelayGetKey.keyPaticall",
+        "TimeDelayGetKey.keyPaticall", "ManagerTroll11.ax2D",
     };
 
-    // The characters that the player can pick, by the field of the level script that holds them.
+    // The characters that the player can pick, by the field of the level script that holds them (a
+    // GameObject field's character carries Playerlv3 unless parts names its scripts).
     static readonly HashSet<string> characters = new HashSet<string>
     {
         "Story14.player", "Story14.playerGun", "Story2.playerBoy", "Story2.playerGirl", "Story9.slayerSit", "Story9.slayerWalk", "Story9.slayerIdie", "ManagerTroll1.playerShoot",
+        "ManagerTroll6.playerRight", "ManagerTroll6.playerLeft", "ManagerTroll7.playerMain", "ManagerTroll8.playerMain", "ManagerTroll8.playerGun",
+        "ManagerTroll9.playerGun", "ManagerTroll9.playerRope", "ManagerTroll10.playerMain", "ManagerTroll10.playerRun", "ManagerTroll11.playerGun",
+        "ManagerTroll11.player",
     };
 
-    // Objects of the scene that no field of the level script holds, by level script: a name, its
-    // scripts, and whether the player can pick it.
+    // Objects of the scene that no field of the level script holds, by level script: a name (a path
+    // for a child), its scripts, and whether the player can pick it. They are built before the level
+    // script, in this order.
     static readonly Dictionary<string, (string name, Type[] parts, bool pick)[]> sceneObjects = new Dictionary<string, (string, Type[], bool)[]>
     {
         ["ManagerTroll1"] = new[] { ("PlayerIdie", new[] { typeof(PlayerIdie), typeof(SetPosition) }, true), ("Balance", new[] { typeof(Balance) }, false),
@@ -68,6 +92,15 @@ public static class Scenes
         ["ManagerTroll3"] = new[] { ("Victim0", new[] { typeof(Playerlv3) }, true), ("Victim1", new[] { typeof(Playerlv3) }, true) },
         ["DominoLevelManager"] = new[] { ("Cranes", new[] { typeof(Cranes) }, false), ("dm", Type.EmptyTypes, false), ("Ball", new[] { typeof(ballSound) }, false),
             ("Victim0", new[] { typeof(Playerlv3) }, true), ("Victim1", new[] { typeof(Playerlv3) }, true), ("Victim2", new[] { typeof(Playerlv3) }, true) },
+        ["ManagerTroll2"] = new[] { ("PlayerNogun", new[] { typeof(Enamy), typeof(PlayerNogun) }, true), ("PlayerGun", new[] { typeof(Enamy), typeof(GetGun) }, true),
+            ("bapbenh", Type.EmptyTypes, false), ("DieCheck", Type.EmptyTypes, false) },
+        ["ManagerTroll4"] = new[] { ("Sitter", new[] { typeof(Playerlv3) }, true) },
+        ["ManagerTroll5"] = new[] { ("Victim0", new[] { typeof(Playerlv3) }, true), ("Victim1", new[] { typeof(Playerlv3) }, true), ("Kicked", Type.EmptyTypes, false),
+            ("Rotay", new[] { typeof(KillEnamy2D) }, false) },
+        ["ManagerTroll6"] = new[] { ("Rope", new[] { typeof(Rope) }, false) },
+        ["ManagerTroll7"] = new[] { ("Kicker", new[] { typeof(Playerlv3) }, true), ("Kicker/Foot", new[] { typeof(IsKickCheck) }, false) },
+        ["ManagerTroll8"] = new[] { ("Car", Type.EmptyTypes, false), ("Car/well (1)", Type.EmptyTypes, false), ("Car/well (2)", Type.EmptyTypes, false) },
+        ["ManagerTroll9"] = new[] { ("Rope", new[] { typeof(Rope) }, false) },
     };
 
     // Numbers that the inspector sets, by field.
@@ -86,6 +119,7 @@ public static class Scenes
         "Uimanager.shop", "Uimanager.howPlay", "Uimanager.bntFall", "Uimanager.bntWin", "Uimanager.bntFallReplay",
         "Uimanager.showStoryInfo", "Enamy.blood", "UImanagerMain.showNotInoughMoney", "UImanagerMain.panelLis",
         "UImanagerMain.panelMenuStory", "UImanagerMain.coinsAdd", "UImanagerMain.shop",
+        "ManagerTroll4.boxFireBall", "ManagerTroll5.boxCheckJump",
     };
 
     // Fields that the scene leaves empty: the scripts fill them at run time.
@@ -100,6 +134,10 @@ public static class Scenes
     {
         ["GetGun.bullet"] = "bullet", ["ManagerTroll3.ball"] = "ball", ["PlayerShoot.bullet"] = "bullet",
         ["ManagerTroll1.DieCheck"] = "diecheck", ["DominoLevelManager.Ball"] = "ball", ["DominoLevelManager.Cranes"] = "crane",
+        ["ManagerTroll2.PlayerNogun"] = "playernogun", ["ManagerTroll2.DieCheck"] = "diecheck", ["ManagerTroll4.ball"] = "ball",
+        ["ManagerTroll4.ball2"] = "ball", ["ManagerTroll5.ball"] = "ball", ["ManagerTroll5.Kicked"] = "ball", ["ManagerTroll5.Rotay"] = "rotay",
+        ["ManagerTroll6.ball"] = "ball", ["ManagerTroll7.ball"] = "ball", ["ManagerTroll8.Car"] = "ball", ["ManagerTroll9.ball"] = "ball",
+        ["ManagerTroll9.Rope"] = "rope", ["ManagerTroll10.ball"] = "ball", ["ManagerTroll11.ball"] = "ball", ["ManagerTroll11.ax2D"] = "ball",
     };
 
     static readonly Dictionary<string, string> names = new Dictionary<string, string> { ["Uimanager.howPlay"] = "HowPlay" };
@@ -154,7 +192,7 @@ public static class Scenes
             var fieldType = f.FieldType;
             if (fieldType == typeof(GameObject) || fieldType == typeof(Transform) || typeof(Component).IsAssignableFrom(fieldType))
                 f.SetValue(script, Make(key, fieldType, script.transform, depth));
-            else if (fieldType == typeof(Material)) f.SetValue(script, new Material());
+            else if (fieldType == typeof(Material) || fieldType == typeof(PhysicsMaterial2D)) f.SetValue(script, Activator.CreateInstance(fieldType));
             else if (fieldType.IsGenericType && fieldType.GetGenericArguments()[0] is Type item && (item == typeof(GameObject) || typeof(Component).IsAssignableFrom(item)))
                 for (int i = 0; i < 3; i++) list.Add(Make(key + i, item, script.transform, depth));
         }
@@ -164,10 +202,11 @@ public static class Scenes
     {
         bool prefab = prefabs.Contains(key);
         string name = names.TryGetValue(key, out var n) ? n : char.ToUpper(key.Split('.')[1][0]) + key.Split('.')[1].Substring(1);
-        var g = prefab ? FrameLoop.Prefab(name, blankParts)
+        var g = same.TryGetValue(key, out var other) ? GameObject.Find(other) : prefab ? FrameLoop.Prefab(name, blankParts)
             : Blank(name, depth > 1 ? 2 : 1, characters.Contains(key) ? null : parent);
         for (int i = 0; prefab && i < 4; i++) Blank(name + i, 1, g.transform);
-        foreach (var part in parts.TryGetValue(key, out var p) ? p : Type.EmptyTypes)
+        var playerlv3 = characters.Contains(key) && type == typeof(GameObject) ? new[] { typeof(Playerlv3) } : Type.EmptyTypes;
+        foreach (var part in parts.TryGetValue(key, out var p) ? p : playerlv3)
             Fill((MonoBehaviour)Add(g, part), depth - 1);
         var component = type == typeof(GameObject) || type == typeof(Transform) ? null
             : g.GetComponentsInChildren<Component>().FirstOrDefault(c => c.gameObject == g && type.IsInstanceOfType(c));
@@ -240,19 +279,20 @@ public static class Scenes
             Blank("Wheel", 0, m24);
             Blank("Wheel (1)", 0, m24);
         }
-        else
+        foreach (var (name, scripts, pick) in sceneObjects.TryGetValue(type.Name, out var list) ? list : Array.Empty<(string, Type[], bool)>())
+        {
+            int cut = name.LastIndexOf('/');
+            var g = Blank(name.Substring(cut + 1), 2, cut < 0 ? null : GameObject.Find(name.Substring(0, cut)).transform);
+            foreach (var script in scripts) Fill((MonoBehaviour)Add(g, script), 1);
+            if (tags.TryGetValue(type.Name + "." + name, out var tag)) g.tag = tag;
+            if (pick) Marker(g.transform);
+        }
+        if (type != typeof(DominoLevelManager))
         {
             var level = (MonoBehaviour)Add(Blank("Level"), type);
             Fill(level, 3);
             foreach (var f in type.GetFields().Where(f => characters.Contains(type.Name + "." + f.Name) || f.FieldType == typeof(Playerlv3) || f.FieldType == typeof(Enamy)))
                 Marker(f.GetValue(level) is GameObject g ? g.transform : ((Component)f.GetValue(level)).transform);
-        }
-        foreach (var (name, scripts, pick) in sceneObjects.TryGetValue(type.Name, out var list) ? list : Array.Empty<(string, Type[], bool)>())
-        {
-            var g = Blank(name, 2);
-            foreach (var script in scripts) Fill((MonoBehaviour)Add(g, script), 1);
-            if (tags.TryGetValue(type.Name + "." + name, out var tag)) g.tag = tag;
-            if (pick) Marker(g.transform);
         }
     }
 
@@ -267,12 +307,27 @@ public static class Scenes
     /// <summary>The level's own script, as Managerlv.OnPlay reaches it for the scene's name.</summary>
     public static Type LevelScript(string scene)
     {
-        int n = int.Parse(new string(scene.Where(char.IsDigit).ToArray()));
+        int n = Number(scene);
         if (scene.StartsWith("TrollLv")) return Type.GetType("ManagerTroll" + n + ", Game");
         if (scene.StartsWith("Level")) return typeof(DominoLevelManager);
-        var troll = new Dictionary<int, int> { [20] = 8, [21] = 2, [22] = 11, [23] = 1, [24] = 8, [25] = 9, [26] = 3, [27] = 4, [28] = 5,
-            [29] = 6, [30] = 10, [32] = 8, [34] = 4, [35] = 4, [40] = 6, [41] = 6 };
-        if (troll.TryGetValue(n, out var t)) return Type.GetType("ManagerTroll" + t + ", Game");
+        if (trollStory.TryGetValue(n, out var t)) return Type.GetType("ManagerTroll" + t.manager + ", Game");
         return Type.GetType("Story" + (n == 33 ? 14 : n >= 52 && n <= 55 ? 52 : n) + ", Game");
     }
+
+    static int Number(string scene) => int.Parse(new string(scene.Where(char.IsDigit).ToArray()));
+
+    // Story levels that replay a troll manager: its number and the scenario that Managerlv.OnPlay gives it.
+    static readonly Dictionary<int, (int manager, int scenario)> trollStory = new Dictionary<int, (int, int)>
+    {
+        [20] = (8, 5), [21] = (2, 1), [22] = (11, 4), [23] = (1, 1), [24] = (8, 4), [25] = (9, 1), [26] = (3, 1), [27] = (4, 1), [28] = (5, 1),
+        [29] = (6, 1), [30] = (10, 1), [32] = (8, 5), [34] = (4, 6), [35] = (4, 6), [40] = (6, 1), [41] = (6, 3),
+    };
+
+    /// <summary>The scenario that the level's troll manager plays: fixed in story mode, else Managerlv's pick.</summary>
+    public static int Scenario(string scene) =>
+        scene.StartsWith("StoryLv") && trollStory.TryGetValue(Number(scene), out var t) ? t.scenario : Managerlv.instance.script;
+
+    /// <summary>Whether the example builds the level's scene in full, with the contacts its rounds wait for.</summary>
+    public static bool Built(string scene) =>
+        !scene.StartsWith("StoryLv") || LevelScript(scene).Name is "Story14" or "Story9" || LevelScript(scene).Name.StartsWith("ManagerTroll");
 }
