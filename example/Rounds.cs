@@ -41,10 +41,8 @@ public static class Rounds
         {
             case "Story14":
                 FrameLoop.Run(1.2f);
-                var bullet = GameObject.Find("Bullet(Clone)");
                 var player = Story14.instance.player;
-                say("Physics: the gunman's bullet reaches " + player.name);
-                bullet.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
+                Touch(GameObject.Find("Bullet(Clone)"), player, "the gunman's bullet reaches " + player.name, say);
                 break;
             case "ManagerTroll3":
                 FrameLoop.Run(1.5f);
@@ -59,15 +57,11 @@ public static class Rounds
                 FrameLoop.Run(script == 3 ? 10f : 2.3f);
                 var idle = GameObject.Find("PlayerIdie");
                 if (script == 1 || script == 3)
-                {
-                    say("Physics: the bullet reaches PlayerIdie");
-                    idle.SendMessage("OnTriggerEnter2D", GameObject.Find("Bullet(Clone)").GetComponent<Collider2D>());
-                }
+                    Touch(idle, GameObject.Find("Bullet(Clone)"), "the bullet reaches PlayerIdie", say);
                 else
                 {
                     var fallen = script == 2 ? idle : ManagerTroll1.instance.playerShoot.gameObject;
-                    say("Physics: " + fallen.name + " falls into the pit");
-                    fallen.SendMessage("OnTriggerEnter2D", GameObject.Find("DieCheck").GetComponent<Collider2D>());
+                    Touch(fallen, GameObject.Find("DieCheck"), fallen.name + " falls into the pit", say);
                 }
                 break;
             case "ManagerTroll2":

@@ -329,5 +329,5 @@ public static class Scenes
 
     /// <summary>Whether the example builds the level's scene in full, with the contacts its rounds wait for.</summary>
     public static bool Built(string scene) =>
-        !scene.StartsWith("StoryLv") || LevelScript(scene).Name is "Story14" or "Story9" || LevelScript(scene).Name.StartsWith("ManagerTroll");
+        !scene.StartsWith("StoryLv") || LevelScript(scene).Name is var name && (name is "Story14" or "Story9" || name.StartsWith("ManagerTroll"));
 }
