@@ -64,7 +64,8 @@ public class AdmodADS : MonoBehaviour
             PlayerPrefs.SetFloat("TIME_PLAYED", 0);
         }
 
-        timePlay = PlayerPrefs.GetFloat("TIME_PLAYED");
+        // timePlay counts this session only: OnApplicationQuit and Uimanager add it to TIME_PLAYED.
+        timePlay = 0;
     }
     public void Request()
     {

@@ -29,7 +29,7 @@ public class LoadAPIID : MonoBehaviour
         // This is set in Start, not Awake, so other objects cannot reach it during their own
         // Awake.
         instance = this;
-        isChangeLv = true;
+        isChangeLv = false;
         isShowbtnADS = true;
 
         if(PlayerPrefs.GetInt("LOADMAIN") == 1)
@@ -80,6 +80,8 @@ public class LoadAPIID : MonoBehaviour
 
             if ( testObj["BTNVIDEO"].ToString() == "1")
                 isShowbtnADS = true;
+            else
+                isShowbtnADS = false;
 
 
             Dictionary<string, System.Object> admodObj = (Dictionary<string, System.Object>)dictJsonTest["ADMOD"];

@@ -516,9 +516,8 @@ public class Story19 : MonoBehaviour
         if(check == 8)
         {
             xaDu.transform.position = new Vector3(xaDu.transform.position.x, xaDu.transform.position.y, boy[1].amin.transform.position.z);
-            // The z component is taken from the pole's y, not z.
             boy[1].amin.transform.position = new Vector3(xaDu.transform.GetChild(0).position.x, xaDu.transform.GetChild(0).position.y - 2,
-                                                                xaDu.transform.GetChild(0).position.y);
+                                                                xaDu.transform.GetChild(0).position.z);
             if (boy[1].amin.transform.GetChild(1).transform.position.x > tagetStopClib.position.x)
             {
                 check = 9;
@@ -540,9 +539,8 @@ public class Story19 : MonoBehaviour
         if(check == 12 || check == 13)
         {
             xaDonDai.transform.position = new Vector3(xaDonDai.transform.position.x, xaDonDai.transform.position.y, boy[2].amin.transform.position.z);
-            // The z component is taken from the pole's y here as well.
             boy[2].amin.transform.position = new Vector3(xaDonDai.transform.GetChild(0).position.x, xaDonDai.transform.GetChild(0).position.y - 2,
-                                                            xaDonDai.transform.GetChild(0).position.y);
+                                                            xaDonDai.transform.GetChild(0).position.z);
         }    
         if(check == 13)
         {

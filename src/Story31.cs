@@ -46,6 +46,7 @@ public class Story31 : MonoBehaviour
         enamy1.ShowDP3D();
         enamy1.Ondie();
         enamy1.OnDieFocore3D(new Vector3(0f,0f,0f));
+        check = 2;
 
     }
 

@@ -42,8 +42,9 @@ public class Story38 : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Runs only the block matching the current check. Each block sets the next waiting state only
-	/// after its last yield, so Update cannot start another block while this one is still playing.
+	/// Runs only the block matching the current check. A block that sets the next waiting state
+	/// before its last yield ends with yield break: Update starts the next block in its own
+	/// coroutine, so this one must not fall into it as well.
 	/// </summary>
 	public IEnumerator DelayStart()
 	{
@@ -148,6 +149,7 @@ public class Story38 : MonoBehaviour
 			girl.Turning(90);
 			enamy.Turning(0);
 			enamy.amin.SetInteger("17check", 6);
+			yield break;
 		}
 		if (check == 6)
 		{
@@ -170,6 +172,7 @@ public class Story38 : MonoBehaviour
 			// This block leaves check at 8. Update's own state-8 test, the girl coming within 4
 			// units of the opponent, moves the scene on to 9.
 			yield return new WaitForSeconds(0.1f);
+			yield break;
 		}
 		if (check == 9)
 		{
@@ -189,6 +192,7 @@ public class Story38 : MonoBehaviour
 			yield return new WaitForSeconds(0.1f);
 			girl.Turning(0);
 			girl.amin.SetInteger("17check", 3);
+			yield break;
 		}
 		if (check == 11)
 		{
@@ -520,6 +524,7 @@ public class Story38 : MonoBehaviour
 			enamy.icon.GetComponent<Icon>().Loadicon("met");
 			yield return new WaitForSeconds(1.5f);
 			enamy.amin.SetInteger("17check", 10);
+			yield break;
 		}
 		if (check == 30)
 		{

@@ -143,6 +143,7 @@ public class Story45 : MonoBehaviour
             check = 6;
             yield return new WaitForSeconds(0.3f);
             playerBlack1.amin.enabled = false;
+            yield break;
         }
         if (check == 7)
         {
@@ -349,6 +350,8 @@ public class Story45 : MonoBehaviour
                     tank.transform.GetChild(0).GetChild(0).Translate(0.05f, 0, 0);
                 }
             }
+            // Update starts the state-15 block itself when the shell arrives during the recoil.
+            yield break;
         }
         if(check==15)
         {

@@ -93,6 +93,8 @@ public class Story49 : MonoBehaviour
             yield return new WaitForSeconds(1f);
         
             enamy1.amin.enabled = false;
+            // Update starts the check 4 branch itself when playerDown reaches tagetWC.
+            yield break;
         }
         if (check == 4)
         {

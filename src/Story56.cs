@@ -49,6 +49,8 @@ public class Story56 : MonoBehaviour
             check = 1;
             yield return new WaitForSeconds(1);
             SoundManager.instance.train.Play();
+            // Update starts the later steps itself, even while this one waits.
+            yield break;
         }
         if (check==2)
         {

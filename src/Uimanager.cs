@@ -531,7 +531,10 @@ public class Uimanager : MonoBehaviour
 			this.isChoose = false;
 			for (int i = 0; i < this.lisUiChoose.Count; i++)
 			{
-				this.lisUiChoose[i].GetComponent<ChooseEnamy>().Gradien();
+				if (!(this.lisUiChoose[i] == null))
+				{
+					this.lisUiChoose[i].GetComponent<ChooseEnamy>().Gradien();
+				}
 			}
 			SoundManager.instance.UIClick1.Play();
 			this.exitDelay = true;
@@ -918,7 +921,7 @@ public class Uimanager : MonoBehaviour
 	/// <summary>
 	/// The reward starts at 10 and drops by 1 every 1 s in story mode, or every 1.5 s in other
 	/// modes, after a 2.5 s or 3.5 s head start, down to 0. The time scale is forced to 1 so that
-	/// Skip does not speed it up, then restored.
+	/// an earlier Skip does not speed it up, then restored unless Skip or Pause changed it since.
 	/// </summary>
 	public IEnumerator OnCompleteStart()
 	{
@@ -956,7 +959,10 @@ public class Uimanager : MonoBehaviour
 			this.keyACount--;
 			this.key.transform.GetChild(2).GetComponent<Text>().text = "+" + this.keyACount.ToString();
 		}
-		Time.timeScale = timeC;
+		if (Time.timeScale == 1f)
+		{
+			Time.timeScale = timeC;
+		}
 		yield break;
 	}
 
@@ -1092,6 +1098,10 @@ public class Uimanager : MonoBehaviour
 				j = Uimanager.lvStory[UnityEngine.Random.Range(0, Uimanager.lvStory.Count)];
 			}
 			SceneManager.LoadScene("Level" + j.ToString());
+		}
+		else if (Managerlv.instance.AdModStyle == Mod.troll)
+		{
+			this.OnReplay();
 		}
 	}
 
