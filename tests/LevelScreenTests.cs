@@ -160,6 +160,14 @@ public class LevelScreenTests
         FrameLoop.Step();
         Assert.Equal(2, Host.Coins);
         Assert.Equal("StoryLv14", Application.loadedLevelName);
+
+        Host.Fresh();
+        Host.Level("TrollLv3");
+        PlayerPrefs.SetInt("COIN", 7);
+        Uimanager.instance.OnNeckLevel();
+        FrameLoop.Step();
+        Assert.Equal(2, Host.Coins);
+        Assert.Equal("TrollLv1", Application.loadedLevelName);
     }
 
     [Fact]

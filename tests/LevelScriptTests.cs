@@ -1,3 +1,6 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -47,6 +50,58 @@ public class LevelScriptTests
         Assert.Equal(0.7f, wheel.drag);
         Assert.Equal(0.6f, wheel.angularDrag);
         Assert.Equal(3f, wheel.mass);
+    }
+
+    [Fact]
+    public void Story38RunsEachBlockOnceWhenTheNextTriggerComesDuringItsLastWait()
+    {
+        Host.Fresh();
+        Host.Level("StoryLv38");
+        var story = Story38.instance;
+        foreach (var character in new[] { story.boy, story.girl, story.enamy }) character.CreateIcon();
+        story.boy.amin.gameObject.AddComponent<EnamyIK>();
+        var states = new List<int>();
+        void Play(int from, System.Func<IEnumerator> block)
+        {
+            states.Clear();
+            story.check = from;
+            story.StartCoroutine(block());
+            for (int i = 0; i < 750; i++)
+            {
+                FrameLoop.Step();
+                if (states.LastOrDefault() != story.check) states.Add(story.check);
+            }
+            Assert.Equal(states.OrderBy(s => s), states);
+        }
+        // Everyone stands together, so the opponent reaches the girl (state 11) and the boy the
+        // opponent (state 13) as soon as each is waited for.
+        Play(9, story.DelayStart);
+        Assert.Equal(14, states.Last());
+        // The boy is already 3.3 units clear of the opponent (state 30) and past the girl (state 32).
+        story.boy.transform.position = new Vector3(-5f, 0f, 0f);
+        story.girl.transform.position = new Vector3(-10f, 0f, 0f);
+        Play(28, story.DelayPlay);
+        Assert.Equal(32, states.Last());
+    }
+
+    [Fact]
+    public void Story45ShellThatArrivesDuringTheRecoilBlowsTheJeepUpOnce()
+    {
+        Host.Fresh();
+        Host.Level("StoryLv45");
+        var story = Story45.instance;
+        // The barrel's four shells and blasts; the second shell is the crate that blows the jeep up,
+        // and it already stands by the driver.
+        var barrel = story.tank.transform.GetChild(0).GetChild(0);
+        for (int i = 0; i < 4; i++) Scenes.Blank("Shell" + i, 0, barrel);
+        var shell = barrel.GetChild(1).gameObject.AddComponent<TNT>();
+        shell.Boom = FrameLoop.Prefab("Boom");
+        shell.Boom.tag = "boom";
+        typeof(Story45).GetField("check", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(story, 12);
+        story.Play();
+        FrameLoop.Run(8f);
+        Assert.False(story.xe.activeInHierarchy);
+        Assert.Single(GameObject.FindGameObjectsWithTag("boom"));
     }
 
     [Fact]

@@ -46,6 +46,17 @@ public class MenuTests
     }
 
     [Fact]
+    public void QuitAddsThisSessionsPlayTimeToTheSavedTotal()
+    {
+        Host.Fresh();
+        PlayerPrefs.SetInt("RATING", 0);
+        PlayerPrefs.SetFloat("TIME_PLAYED", 100f);
+        Host.Load("Main", 2f);
+        FrameLoop.Quit();
+        Assert.InRange(PlayerPrefs.GetFloat("TIME_PLAYED"), 101.9f, 102.1f);
+    }
+
+    [Fact]
     public void StoryModeFirstPlaysLevel33ThenALevelStillInTheSavedQueue()
     {
         var menu = Menu();
