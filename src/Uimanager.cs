@@ -921,7 +921,7 @@ public class Uimanager : MonoBehaviour
 	/// <summary>
 	/// The reward starts at 10 and drops by 1 every 1 s in story mode, or every 1.5 s in other
 	/// modes, after a 2.5 s or 3.5 s head start, down to 0. The time scale is forced to 1 so that
-	/// an earlier Skip does not speed it up, then restored unless Skip or Pause changed it since.
+	/// an earlier Skip does not speed it up, then restored unless a Skip has changed it since.
 	/// </summary>
 	public IEnumerator OnCompleteStart()
 	{

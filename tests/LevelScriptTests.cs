@@ -90,8 +90,8 @@ public class LevelScriptTests
         Host.Fresh();
         Host.Level("StoryLv45");
         var story = Story45.instance;
-        // The barrel's four shells and blasts; the second shell is the crate that blows the jeep up,
-        // and it already stands by the driver.
+        // The barrel holds two shells and their flashes; the second shell is the crate that blows
+        // the jeep up, and it already stands by the driver.
         var barrel = story.tank.transform.GetChild(0).GetChild(0);
         for (int i = 0; i < 4; i++) Scenes.Blank("Shell" + i, 0, barrel);
         var shell = barrel.GetChild(1).gameObject.AddComponent<TNT>();
